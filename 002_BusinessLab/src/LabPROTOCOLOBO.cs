@@ -1,0 +1,424 @@
+using BusinessFin;
+using BusinessLab;
+using DAO;
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Linq.Dynamic;
+
+namespace BusinessLab
+{
+    public class LabProtocoloBo
+    {
+        /// <summary>
+        /// Returns all failures together, in messages shown to the user; an empty list means the
+        /// record passes. A zero IDFILIAL or IDCLIENTE counts as missing.
+        /// </summary>
+        public static List<string> Validar(LabPROTOCOLO objLabPROTOCOLO)
+        {
+            List<string> Erros = new List<string>();
+            // The parse of "01/01/1990" reads the same whichever of day or month comes first,
+            // because both are 01.
+            if (objLabPROTOCOLO.DTEMISSAO < Convert.ToDateTime("01/01/1990"))
+            {
+                Erros.Add("Data de Emissão Menor que 01/01/1990");
+            }
+            if (objLabPROTOCOLO.IDFILIAL == Convert.ToInt32(0))
+            {
+                Erros.Add("Informe Filial");
+            }
+            if (objLabPROTOCOLO.IDCLIENTE == Convert.ToInt32(0))
+            {
+                Erros.Add("Informe Cliente");
+            }
+            return Erros;
+        }
+
+        public static void Alterar(LabPROTOCOLO objLabPROTOCOLO)
+        {
+            new ClasseBaseDao<LabPROTOCOLO>().Atualizar(objLabPROTOCOLO);
+        }
+
+        public static LabPROTOCOLO GetByID(int IdProtocolo)
+        {
+            return new ClasseBaseDao<LabPROTOCOLO>().GetByID("IDPROTOCOLO", IdProtocolo);
+        }
+
+        public static ViewLabProtocolo GetViewByID(int IdProtocolo)
+        {
+            // FirstOrDefault replaces this instance, so the method returns null when no row
+            // matches.
+            ViewLabProtocolo objLabPROTOCOLO = new ViewLabProtocolo();
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                objLabPROTOCOLO = (from e in objDB.ViewLabProtocolo
+                                   where e.IDPROTOCOLO == IdProtocolo
+                                   select e).FirstOrDefault();
+                return objLabPROTOCOLO;
+            }
+        }
+
+        /// <summary>
+        /// CODPROTOCOLO is looked up within one company, because the sequential codes only mean
+        /// something per company.
+        /// </summary>
+        public static ViewLabProtocolo GetViewByCodProtocolo(int IdEmpresa, int CodProtocolo)
+        {
+            // FirstOrDefault replaces this instance, so the method returns null when no code
+            // matches.
+            ViewLabProtocolo objLabPROTOCOLO = new ViewLabProtocolo();
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                objLabPROTOCOLO = (from e in objDB.ViewLabProtocolo
+                                   where e.CODPROTOCOLO == CodProtocolo && e.IDEMPRESA == IdEmpresa
+                                   select e).FirstOrDefault();
+                return objLabPROTOCOLO;
+            }
+        }
+
+        public static List<LabPROTOCOLO> GetAllByEmpresa(int wIdEmpresa)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                var q6 = (from e in objDB.LabPROTOCOLO
+                          where e.IDEMPRESA == wIdEmpresa
+                          orderby e.IDPROTOCOLO
+                          select e);
+                return q6.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Both ends of the date range are inclusive. Only the row count is returned, so the
+        /// orderby does not change the result.
+        /// </summary>
+        public static int GetAllQtdByConvenio(int wIdEmpresa, int IdConvenio, DateTime DataIni, DateTime DataFim)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                var q = (from e in objDB.LabPROTOCOLO
+                         where e.IDEMPRESA == wIdEmpresa && e.IDCONVENIO == IdConvenio && (e.DTEMISSAO >= DataIni && e.DTEMISSAO <= DataFim)
+                         orderby e.IDPROTOCOLO
+                         select e);
+                return q.Count();
+            }
+        }
+
+        public static List<ViewLabProtocolo> GetAllViewByEmpresa(int wIdEmpresa)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                var q6 = (from e in objDB.ViewLabProtocolo
+                          where e.IDEMPRESA == wIdEmpresa
+                          orderby e.IDPROTOCOLO
+                          select e);
+                return q6.ToList();
+            }
+        }
+
+        public static List<ViewLabProtocolo> GetAllViewByRotina(int wIdEmpresa, int wIdRotina)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                // The join yields one row per matching sample, so Distinct is needed to return
+                // each protocol only once.
+                var q6 = (from e in objDB.ViewLabProtocolo
+                          join l in objDB.LabAMOSTRA on e.IDPROTOCOLO equals l.IDPROTOCOLO
+                          where e.IDEMPRESA == wIdEmpresa && l.IDROTINA == wIdRotina
+                          orderby e.IDPROTOCOLO
+                          select e).Distinct();
+                return q6.ToList();
+            }
+        }
+    
+        public static List<ViewLabPROTOCOLOINSUMOCOMPRESUMO> GetAllViewFichaTecnica(int IdProtocolo)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                List<ViewLabPROTOCOLOINSUMOCOMPRESUMO> List = new List<ViewLabPROTOCOLOINSUMOCOMPRESUMO>();
+                // AsNoTracking suits this read-only list, which outlives the context.
+                List = (from e in objDB.ViewLabPROTOCOLOINSUMOCOMPRESUMO.AsNoTracking()
+                        where e.IDPROTOCOLO == IdProtocolo
+                        orderby e.IDPRODUTO
+                        select e).ToList();
+                return List;
+            }
+        }
+
+        /// <summary>
+        /// Counts open ("AB") protocols that have no certificate yet. The client filter takes
+        /// precedence over the salesperson filter; when both ids are zero or less, the whole
+        /// company is counted.
+        /// </summary>
+        public static int GetQtdEmAberto(int wIdEmpresa, int IdCliente, int IdVendedor)
+        {
+
+            int Qtd = 0;
+            if (IdCliente > 0)
+            {
+                using (WeldaraEntities objDB = new WeldaraEntities())
+                {
+                    Qtd = (from e in objDB.ViewLabProtocolo
+                           where e.IDEMPRESA == wIdEmpresa && e.IDCLIENTE == IdCliente && e.SITUACAO == "AB" && e.IDCERTIFICADO == null
+                           select e).Count();
+                }
+            }
+            else if (IdVendedor > 0)
+            {
+                using (WeldaraEntities objDB = new WeldaraEntities())
+                {
+                    Qtd = (from e in objDB.ViewLabProtocolo
+                           where e.IDEMPRESA == wIdEmpresa && e.IDVENDEDOR == IdVendedor && e.SITUACAO == "AB" && e.IDCERTIFICADO == null
+                           select e).Count();
+                }
+            }
+            else
+            {
+                using (WeldaraEntities objDB = new WeldaraEntities())
+                {
+                    Qtd = (from e in objDB.ViewLabProtocolo
+                           where e.IDEMPRESA == wIdEmpresa && e.SITUACAO == "AB" && e.IDCERTIFICADO == null
+                           select e).Count();
+                }
+            }
+
+            return Qtd;
+
+        }
+
+
+        public static List<LabPROTOCOLO> GetAllByLocPeriodo(int wIdLocPeriodo)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                var q6 = (from e in objDB.LabPROTOCOLO
+                          where e.IDLOCPERIODO == wIdLocPeriodo
+                          orderby e.IDPROTOCOLO
+                          select e);
+                return q6.ToList();
+            }
+        }
+
+        public static List<ViewLabProtocolo> GetAllViewByLocPeriodo(int wIdLocPeriodo)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                var q6 = (from e in objDB.ViewLabProtocolo
+                          where e.IDLOCPERIODO == wIdLocPeriodo
+                          orderby e.IDPROTOCOLO
+                          select e);
+                return q6.ToList();
+            }
+        }
+
+        public static List<ViewLabProtocolo> GetAllByQuery(String Filtros, List<Object> Valores, String Ordem)
+        {
+            return new ClasseBaseDao<ViewLabProtocolo>().GetByQuery(Filtros, Valores, Ordem);
+        }
+
+        public static List<LabPROTOCOLO> GetAllByQueryRel(String Filtros, List<Object> Valores, String Ordem)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                // Filtros and Valores must line up by index, as MontaPesquisa builds them. CLIENTE
+                // is included so it can be read after the context is disposed.
+                var q6 = objDB.LabPROTOCOLO.Include("CLIENTE").Where(Filtros, Valores.ToArray()).OrderBy(Ordem);
+                return q6.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Sums quantity times unit price over the items. The result is null when the protocol has
+        /// no items, not zero.
+        /// </summary>
+        public static decimal? ValorTotal(int IdProtocolo)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+			{
+				var q6 = (from e in objDB.LabPROTOCOLOITEM
+						  where e.IDPROTOCOLO == IdProtocolo
+						  select e.QTDAMOSTRA * e.VLRUNIT).Sum();
+				return q6;
+			}
+        }
+
+        public static int QtdeItens(int IdProtocolo)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                var q = (from e in objDB.LabPROTOCOLOITEM
+                         where e.IDPROTOCOLO == IdProtocolo
+                         select e.IDPROTOCOLOITEM).Count();
+                return q;
+            }
+        }
+
+        /// <summary>
+        /// The yearly code comes from GetId on a counter name built from "LabPROTOCOLO" plus Ano,
+        /// and from a three-digit suffix when numbering runs per sector or per branch. Example: Ano
+        /// "2024" and IDFILIAL 5 give "LabPROTOCOLO2024-005". The sector option is checked before
+        /// the branch option, so it wins when both are set.
+        /// </summary>
+        public static void Salvar(LabPROTOCOLO objLabPROTOCOLO, string Ano = "", bool IncrementaPorFilial = false, bool IncrementarPorSetor = false)
+        {
+            WeldaraEntities objDB;
+            int? IdProtocolo = 0;
+            using (objDB = new WeldaraEntities())
+            {
+                if (IncrementarPorSetor)
+                {
+                    IdProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano + "-" + string.Format("{0:D3}", objLabPROTOCOLO.SETOR), 1).Max());
+                }
+                else if(IncrementaPorFilial)
+                {
+                    IdProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano + "-" + string.Format("{0:D3}", objLabPROTOCOLO.IDFILIAL), 1).Max());
+                }
+                else
+                    IdProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano, 1).Max());
+            }
+            // CODPROTOCOLO is set before Inserir so the saved record carries the code just drawn.
+            // If the counter yields no value, .Value throws and nothing is inserted.
+            objLabPROTOCOLO.CODPROTOCOLO = IdProtocolo.Value;
+            new ClasseBaseDao<LabPROTOCOLO>().Inserir(objLabPROTOCOLO);
+        }
+
+        /// <summary>
+        /// Deletion runs through the stored procedure over a plain ADO.NET connection, outside
+        /// Entity Framework.
+        /// </summary>
+        public static void Excluir(int IdProtocolo)
+        {
+            using (SqlConnection conn = new SqlConnection(Conexao.GetStringConexao()))
+            {
+                using (SqlCommand cmd = new SqlCommand("dbo.sp_LabExcluirProtocolo", conn))
+                {
+                    cmd.CommandType = System.Data.CommandType.StoredProcedure;
+                    cmd.Parameters.Add("@IdProtocolo", System.Data.SqlDbType.Int);
+                    cmd.Parameters["@IdProtocolo"].Value = IdProtocolo;
+                    conn.Open();
+                    cmd.ExecuteNonQuery();
+                }
+            }
+        }
+
+        public static bool GerarCertificado(int wIdProtocolo, int wIdFunc, DateTime wData)
+        {
+            return true;
+        }
+
+
+
+        public static LabPROTOCOLO GetClone(int IdProtocolo)
+        {
+            using (WeldaraEntities objDB = new WeldaraEntities())
+            {
+                LabPROTOCOLO objLabProtocolo = (from e in objDB.LabPROTOCOLO
+                                                where e.IDPROTOCOLO == IdProtocolo
+                                                select e).FirstOrDefault();
+                // The loaded entity is detached before it is copied, so the clone is not tracked
+                // with the same key. If no row matches, objLabProtocolo is null and Entry throws.
+                objDB.Entry(objLabProtocolo).State = System.Data.Entity.EntityState.Detached;
+                // The false argument is passed through to CopyEntity unchanged.
+                var objLabProtocoloClone = objDB.CopyEntity(objLabProtocolo, false);
+                return objLabProtocoloClone;
+            }
+        }
+
+        public static string MontaPesquisa(int IdEmpresa, int IdFilial, DateTime DataIni, DateTime DataFim, string DtRef,
+            int IdCliente, int IdConvenio, string Situacao, int CodProtocolo, int IdVendedor, ref List<Object> Valores, string Tipo = "T", string Setor = "T", bool NaoFaturado = false, int IdArea=0)
+        {
+
+            // Builds a System.Linq.Dynamic predicate whose @n placeholders index into Valores, so
+            // each clause must add its value in the same order it takes the next index. Example:
+            // with IdFilial=3 and IdCliente=7 the filter reads "... && IDFILIAL == @2 && IDCLIENTE
+            // == @3" and Valores holds DataIni, DataFim, 3, 7.
+            String Filtros = "";
+            int i = 0;
+
+            switch (DtRef)
+            {
+                case "0":
+                    Filtros += String.Format("(DTEMISSAO >= @{0} && DTEMISSAO <= @{1})", 0, 1);
+                    break;
+                case "1":
+                    Filtros += String.Format("(DTCADASTRO >= @{0} && DTCADASTRO <= @{1})", 0, 1);
+                    break;
+            }
+            // The two dates are always added and take @0 and @1 even when DtRef is neither "0" nor
+            // "1"; in that case Filtros stays empty here and the next clause starts with " && ".
+            Valores.Add(DataIni);
+            Valores.Add(DataFim);
+            i = i + 2;
+
+            if (IdFilial > 0)
+            {
+                Filtros += String.Format(" && IDFILIAL == @{0}", i);
+                Valores.Add(IdFilial);
+                i++;
+            }
+            if (IdCliente > 0)
+            {
+                Filtros += String.Format(" && IDCLIENTE == @{0}", i);
+                Valores.Add(IdCliente);
+                i++;
+            }
+            if (IdConvenio > 0)
+            {
+                Filtros += String.Format(" && IDCONVENIO == @{0}", i);
+                Valores.Add(IdConvenio);
+                i++;
+            }
+            if (IdVendedor > 0)
+            {
+                Filtros += String.Format(" && IDVENDEDOR == @{0}", i);
+                Valores.Add(IdVendedor);
+                i++;
+            }
+            if (CodProtocolo > 0)
+            {
+                Filtros += String.Format(" && CODPROTOCOLO == @{0}", i);
+                Valores.Add(CodProtocolo);
+                i++;
+            }
+            if (Tipo != "T")
+            {
+                Filtros += String.Format(" && TIPO == @{0}", i);
+                Valores.Add(Tipo);
+                i++;
+            }
+            if (Setor != "T")
+            {
+                Filtros += String.Format(" && SETOR == @{0}", i);
+                Valores.Add(Setor);
+                i++;
+            }
+            if(NaoFaturado)
+            {
+                // This clause adds no value and does not advance i, so the placeholders that
+                // follow keep their numbering.
+                Filtros += String.Format("&& IDLOCPERIODO == null", i);
+            }
+            if (Situacao != "T")
+            {
+                Filtros += String.Format(" && SITUACAO == @{0}", i);
+                Valores.Add(Situacao);
+                i++;
+            }
+            if (IdArea > 0)
+            {
+                Filtros += String.Format(" && IDAREA == @{0}", i);
+                Valores.Add(IdArea);
+                i++;
+            }
+            // The company filter is always appended last and takes the final index, so every
+            // search is limited to one company.
+            Filtros += String.Format(" && IDEMPRESA == @{0}", i);
+            Valores.Add(IdEmpresa);
+            i++;
+            return Filtros;
+
+        }
+
+    }
+}
