@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DAO;
 using System.Data.Entity;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace BusinessAtivo
 {

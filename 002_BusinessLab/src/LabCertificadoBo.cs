@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using BusinessFin;
 using DAO;
-using DAO.Controller;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.Entity;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace BusinessLab
 {

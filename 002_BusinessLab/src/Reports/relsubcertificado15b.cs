@@ -86,7 +86,7 @@ public class relsubcertificado15b : XtraReport
     private void InitializeComponent()
     {
         components = new Container();
-        var resources = new ComponentResourceManager(typeof(relsubcertificado13b));
+        var resources = new ComponentResourceManager(typeof(relsubcertificado15b));
         TopMargin = new TopMarginBand();
         BottomMargin = new BottomMarginBand();
         Detail = new DetailBand();

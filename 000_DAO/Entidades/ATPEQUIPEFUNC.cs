@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ATPEQUIPEFUNC
+    {
+        [Key]
+        public int IDEQUIPEFUNC { get; set; }
+        public int? IDEQUIPE { get; set; }
+        public bool? LIDER { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ATPMOV
+    {
+        [Key]
+        public int IDMOV { get; set; }
+        public string TIPOMOV { get; set; }
+        public int? IDEMPRESA { get; set; }
+        public int? IDFILIAL { get; set; }
+        public DateTime? DTEMISSAO { get; set; }
+        public int? CODMOV { get; set; }
+        public int? IDEQUIPE { get; set; }
+    }
+}

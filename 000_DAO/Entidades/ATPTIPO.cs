@@ -1,0 +1,12 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ATPTIPO
+    {
+        [Key]
+        public int IDTIPOATIVO { get; set; }
+    }
+}

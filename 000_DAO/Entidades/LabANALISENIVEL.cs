@@ -1,0 +1,13 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class LabANALISENIVEL
+    {
+        [Key]
+        public int IDANALISENIVEL { get; set; }
+        public int? IDANALISE { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class LabPROTOCOLO
+    {
+        [Key]
+        public int IDPROTOCOLO { get; set; }
+        public DateTime? DTEMISSAO { get; set; }
+        public int? IDFILIAL { get; set; }
+        public int? IDCLIENTE { get; set; }
+        public int IDEMPRESA { get; set; }
+        public string SETOR { get; set; }
+        public int? CODPROTOCOLO { get; set; }
+        public int? IDCONVENIO { get; set; }
+        public int? IDLOCPERIODO { get; set; }
+    }
+}

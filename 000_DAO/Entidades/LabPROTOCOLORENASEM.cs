@@ -1,0 +1,13 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class LabPROTOCOLORENASEM
+    {
+        [Key]
+        public int IDPROTOCOLORENASEM { get; set; }
+        public int? IDPROTOCOLO { get; set; }
+    }
+}

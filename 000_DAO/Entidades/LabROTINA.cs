@@ -1,0 +1,15 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class LabROTINA
+    {
+        [Key]
+        public int IDROTINA { get; set; }
+        public string DESCRICAO { get; set; }
+        public int IDEMPRESA { get; set; }
+        public int? CODROTINA { get; set; }
+    }
+}

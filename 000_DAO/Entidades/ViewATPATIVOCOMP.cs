@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ViewATPATIVOCOMP
+    {
+        [Key]
+        public int IDATIVOCOMP { get; set; }
+        public int? IDATIVO { get; set; }
+        public string DescFilho { get; set; }
+    }
+}

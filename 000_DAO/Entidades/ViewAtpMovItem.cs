@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ViewAtpMovItem
+    {
+        [Key]
+        public int IDMOVITEM { get; set; }
+        public int? IDMOV { get; set; }
+        public string SITUACAO { get; set; }
+    }
+}

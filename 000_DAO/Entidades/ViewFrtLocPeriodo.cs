@@ -1,0 +1,16 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ViewFrtLocPeriodo
+    {
+        [Key]
+        public int IDLOCPERIODO { get; set; }
+        public int IDEMPRESA { get; set; }
+        public DateTime? DTGERACAO { get; set; }
+        public int? IDCLIENTE { get; set; }
+        public int? CODLOCPERIODO { get; set; }
+    }
+}

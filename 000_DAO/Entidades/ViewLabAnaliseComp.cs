@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ViewLabAnaliseComp
+    {
+        [Key]
+        public int IDANALISECOMP { get; set; }
+        public int? IDANALISE { get; set; }
+        public int? IDINSUMO { get; set; }
+    }
+}

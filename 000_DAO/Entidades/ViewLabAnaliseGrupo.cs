@@ -1,0 +1,13 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ViewLabAnaliseGrupo
+    {
+        [Key]
+        public int IDANALISEGRUPO { get; set; }
+        public int? IDANALISEPRINCIPAL { get; set; }
+    }
+}

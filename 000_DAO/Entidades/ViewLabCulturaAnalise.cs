@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ViewLabCulturaAnalise
+    {
+        [Key]
+        public int IDCULTURAGRUPO { get; set; }
+        public int? IDANALISE { get; set; }
+        public string DESCRICAO { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ViewLabPROTOCOLOITEMINSUMO
+    {
+        [Key]
+        public int IDPROTOCOLOINSUMO { get; set; }
+        public int? IDPROTOCOLOITEM { get; set; }
+    }
+}

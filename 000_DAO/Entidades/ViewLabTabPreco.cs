@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class ViewLabTabPreco
+    {
+        [Key]
+        public int IDTABPRECO { get; set; }
+        public int? IDANALISE { get; set; }
+        public int? IDTABELA { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAO
+{
+    public class viewAtpEquipeFunc
+    {
+        [Key]
+        public int IDEQUIPEFUNC { get; set; }
+        public int? IDEQUIPE { get; set; }
+    }
+}
