@@ -12,5 +12,13 @@ namespace DAO
         public int? CODATIVO { get; set; }
         public string NUMSERIAL { get; set; }
         public string DESCRICAO { get; set; }
+        public string NUMPLACA { get; set; }
+        public string SITUACAO { get; set; }
+        public int? IDFILIAL { get; set; }
+        public int? IDEQUIPE { get; set; }
+        public int? IDTIPOATIVO { get; set; }
+        public int? IDMARCA { get; set; }
+        public int? IDESTADO { get; set; }
+        public int? IDVEICULO { get; set; }
     }
 }

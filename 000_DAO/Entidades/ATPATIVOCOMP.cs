@@ -9,5 +9,7 @@ namespace DAO
         [Key]
         public int IDATIVOCOMP { get; set; }
         public int? IDATIVO { get; set; }
+        public int IDEMPRESA { get; set; }
+        public int? IDATIVOFILHO { get; set; }
     }
 }

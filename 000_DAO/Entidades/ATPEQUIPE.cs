@@ -11,5 +11,6 @@ namespace DAO
         public int IDEMPRESA { get; set; }
         public int? IDFILIAL { get; set; }
         public string DESCRICAO { get; set; }
+        public int? IDPAI { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace DAO
         public int IDEQUIPEFUNC { get; set; }
         public int? IDEQUIPE { get; set; }
         public bool? LIDER { get; set; }
+        public int? IDFUNC { get; set; }
     }
 }

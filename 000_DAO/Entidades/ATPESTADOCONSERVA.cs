@@ -10,5 +10,6 @@ namespace DAO
         public int IDESTADO { get; set; }
         public int IDEMPRESA { get; set; }
         public int? CODESTADO { get; set; }
+        public string DESCRICAO { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace DAO
         public int IDEVENTO { get; set; }
         public int IDEMPRESA { get; set; }
         public int? CODEVENTO { get; set; }
+        public string DESCRICAO { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace DAO
         public int IDGARANTIA { get; set; }
         public int IDEMPRESA { get; set; }
         public int? CODGARANTIA { get; set; }
+        public string DESCRICAO { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace DAO
         public int IDMARCA { get; set; }
         public int IDEMPRESA { get; set; }
         public int? CODMARCA { get; set; }
+        public string DESCRICAO { get; set; }
     }
 }

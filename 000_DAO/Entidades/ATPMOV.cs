@@ -14,5 +14,13 @@ namespace DAO
         public DateTime? DTEMISSAO { get; set; }
         public int? CODMOV { get; set; }
         public int? IDEQUIPE { get; set; }
+        public string SITUACAO { get; set; }
+        public int? IDSOLICITANTE { get; set; }
+        public int? IDEVENTO { get; set; }
+        public int? IDAUTORIZA { get; set; }
+        public DateTime? DTAUTORIZA { get; set; }
+        public DateTime? DTATENDIDA { get; set; }
+        public int? IDRECEBEDEV { get; set; }
+        public string OBS { get; set; }
     }
 }

@@ -10,5 +10,8 @@ namespace DAO
         public int IDMOVITEM { get; set; }
         public int? IDMOV { get; set; }
         public int? IDATIVO { get; set; }
+        public string SITUACAO { get; set; }
+        public DateTime? DTRECEBEDEV { get; set; }
+        public int? IDFUNCRECEBDEV { get; set; }
     }
 }

@@ -8,5 +8,7 @@ namespace DAO
     {
         [Key]
         public int IDTIPOATIVO { get; set; }
+        public int IDEMPRESA { get; set; }
+        public string DESCRICAO { get; set; }
     }
 }

@@ -11,5 +11,9 @@ namespace DAO
         public int IDEMPRESA { get; set; }
         public int? CODTRANSF { get; set; }
         public int? IDLOCALDEST { get; set; }
+        public string SITUACAO { get; set; }
+        public DateTime? DTEMISSAO { get; set; }
+        public int? IDFILIAL { get; set; }
+        public int? IDFUNC { get; set; }
     }
 }

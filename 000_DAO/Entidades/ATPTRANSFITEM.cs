@@ -9,5 +9,6 @@ namespace DAO
         [Key]
         public int IDTRANSFITEM { get; set; }
         public int? IDTRANSF { get; set; }
+        public int? IDATIVO { get; set; }
     }
 }

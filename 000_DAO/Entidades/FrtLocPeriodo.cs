@@ -12,5 +12,8 @@ namespace DAO
         public int? CODLOCPERIODO { get; set; }
         public int? IDCLIENTE { get; set; }
         public DateTime? DTGERACAO { get; set; }
+        public DateTime? DTINI { get; set; }
+        public DateTime? DTFIM { get; set; }
+        public decimal? VLRTOTAL { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace DAO
         public int IDAMOSTRA1 { get; set; }
         public int? IDANALISE { get; set; }
         public int? IDAMOSTRA { get; set; }
+        public string RESULTADO { get; set; }
     }
 }

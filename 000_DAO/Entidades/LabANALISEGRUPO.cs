@@ -9,5 +9,6 @@ namespace DAO
         [Key]
         public int IDANALISEGRUPO { get; set; }
         public int? IDANALISEPRINCIPAL { get; set; }
+        public int? IDANALISE { get; set; }
     }
 }

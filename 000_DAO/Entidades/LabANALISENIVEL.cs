@@ -9,5 +9,8 @@ namespace DAO
         [Key]
         public int IDANALISENIVEL { get; set; }
         public int? IDANALISE { get; set; }
+        public string DESCRICAO { get; set; }
+        public decimal? VLRINICIAL { get; set; }
+        public decimal? VLRFINAL { get; set; }
     }
 }

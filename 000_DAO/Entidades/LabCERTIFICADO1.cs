@@ -11,5 +11,9 @@ namespace DAO
         public int? IDAMOSTRA1 { get; set; }
         public int? IDCERTIFICADO { get; set; }
         public string RESULTADO { get; set; }
+        public int? IDAMOSTRA { get; set; }
+        public int? IDANALISE { get; set; }
+        public int? ORDEM { get; set; }
+        public string GARANTIA { get; set; }
     }
 }

@@ -11,5 +11,6 @@ namespace DAO
         public string DESCRICAO { get; set; }
         public int IDEMPRESA { get; set; }
         public int? CODCONVENIO { get; set; }
+        public string SITUACAO { get; set; }
     }
 }

@@ -9,5 +9,8 @@ namespace DAO
         [Key]
         public int IDCULTURAGRUPO { get; set; }
         public int? IDANALISE { get; set; }
+        public int? IDCULTURA { get; set; }
+        public string MINIMO { get; set; }
+        public string MAXIMO { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace DAO
         [Key]
         public int IDESPECIEDENOMINA { get; set; }
         public int? IDESPECIE { get; set; }
+        public string DESCRICAO { get; set; }
     }
 }

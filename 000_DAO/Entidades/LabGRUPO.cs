@@ -13,5 +13,6 @@ namespace DAO
         public int? CODGRUPO { get; set; }
         public string SETOR { get; set; }
         public string SITUACAO { get; set; }
+        public string PORTARIA { get; set; }
     }
 }

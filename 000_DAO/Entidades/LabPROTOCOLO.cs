@@ -16,5 +16,13 @@ namespace DAO
         public int? CODPROTOCOLO { get; set; }
         public int? IDCONVENIO { get; set; }
         public int? IDLOCPERIODO { get; set; }
+        public DateTime? DTCADASTRO { get; set; }
+        public int? IDVENDEDOR { get; set; }
+        public string TIPO { get; set; }
+        public string SITUACAO { get; set; }
+        public int? IDAREA { get; set; }
+        public int? IDTIPPAG { get; set; }
+        [ForeignKey("IDCLIENTE")]
+        public virtual CLIENTE CLIENTE { get; set; }
     }
 }

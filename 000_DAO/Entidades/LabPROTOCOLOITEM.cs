@@ -13,5 +13,7 @@ namespace DAO
         public int? IDPROTOCOLO { get; set; }
         public int? ORD { get; set; }
         public decimal? VLRUNIT { get; set; }
+        public decimal? VLRDESCONTO { get; set; }
+        public int? IDGRUPO { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace DAO
         [Key]
         public int IDPROTOCOLORENASEM { get; set; }
         public int? IDPROTOCOLO { get; set; }
+        public string RENASEM { get; set; }
     }
 }

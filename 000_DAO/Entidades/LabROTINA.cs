@@ -11,5 +11,8 @@ namespace DAO
         public string DESCRICAO { get; set; }
         public int IDEMPRESA { get; set; }
         public int? CODROTINA { get; set; }
+        public DateTime? DTABERTURA { get; set; }
+        public int? IDGRUPO { get; set; }
+        public string SITUACAO { get; set; }
     }
 }

@@ -12,6 +12,7 @@ namespace DAO
         public int? CODSELO { get; set; }
         public string DESCRICAO { get; set; }
         public DateTime? DTVALIDADE_INICIO { get; set; }
+        public DateTime? DTVALIDADE_FIM { get; set; }
         public int? IDGRUPO { get; set; }
     }
 }

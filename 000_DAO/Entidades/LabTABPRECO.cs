@@ -9,5 +9,7 @@ namespace DAO
         [Key]
         public int IDTABPRECO { get; set; }
         public int? IDANALISE { get; set; }
+        public int? IDTABELA { get; set; }
+        public decimal? VLRUNIT { get; set; }
     }
 }

@@ -10,5 +10,7 @@ namespace DAO
         public int IDATIVOCOMP { get; set; }
         public int? IDATIVO { get; set; }
         public string DescFilho { get; set; }
+        public int IDEMPRESA { get; set; }
+        public int? IDATIVOFILHO { get; set; }
     }
 }

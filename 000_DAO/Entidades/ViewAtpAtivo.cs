@@ -15,5 +15,13 @@ namespace DAO
         public int? IDVEICULO { get; set; }
         public string NUMSERIAL { get; set; }
         public string DESCRICAO { get; set; }
+        public int? CODATIVO { get; set; }
+        public string NUMPLACA { get; set; }
+        public int? IDTIPOATIVO { get; set; }
+        public int? Marca { get; set; }
+        public int? IDESTADO { get; set; }
+        public string DescTipo { get; set; }
+        public string DescMarca { get; set; }
+        public string DescEquipe { get; set; }
     }
 }

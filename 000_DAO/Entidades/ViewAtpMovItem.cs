@@ -10,5 +10,8 @@ namespace DAO
         public int IDMOVITEM { get; set; }
         public int? IDMOV { get; set; }
         public string SITUACAO { get; set; }
+        public int? IDATIVO { get; set; }
+        public int? CODATIVO { get; set; }
+        public string DescAtivo { get; set; }
     }
 }

@@ -8,5 +8,13 @@ namespace DAO
     {
         [Key]
         public int IDTRANSF { get; set; }
+        public int IDEMPRESA { get; set; }
+        public int? CODTRANSF { get; set; }
+        public DateTime? DTEMISSAO { get; set; }
+        public int? IDFILIAL { get; set; }
+        public int? IDFUNC { get; set; }
+        public string SITUACAO { get; set; }
+        public int? IDLOCALDEST { get; set; }
+        public string DescLocalDest { get; set; }
     }
 }

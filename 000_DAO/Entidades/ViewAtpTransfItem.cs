@@ -10,5 +10,8 @@ namespace DAO
         public int IDTRANSFITEM { get; set; }
         public int? IDTRANSF { get; set; }
         public string SITUACAO { get; set; }
+        public int? IDATIVO { get; set; }
+        public int? CODATIVO { get; set; }
+        public string DescAtivo { get; set; }
     }
 }

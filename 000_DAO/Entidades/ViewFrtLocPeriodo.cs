@@ -12,5 +12,9 @@ namespace DAO
         public DateTime? DTGERACAO { get; set; }
         public int? IDCLIENTE { get; set; }
         public int? CODLOCPERIODO { get; set; }
+        public DateTime? DTINI { get; set; }
+        public DateTime? DTFIM { get; set; }
+        public decimal? VLRTOTAL { get; set; }
+        public string NomeCliente { get; set; }
     }
 }

@@ -17,5 +17,11 @@ namespace DAO
         public int? ORD { get; set; }
         public int? IDCLICC { get; set; }
         public int? IDCULTURA { get; set; }
+        public string IDENTIF { get; set; }
+        public string COLETADO { get; set; }
+        public int? CODPROTOCOLO { get; set; }
+        public int? IDCLIENTE { get; set; }
+        public string DescGrupo { get; set; }
+        public string DescCultura { get; set; }
     }
 }

@@ -13,5 +13,9 @@ namespace DAO
         public int? IDAMOSTRA { get; set; }
         public int? CODAMOSTRA { get; set; }
         public int? ORDEM { get; set; }
+        public string RESULTADO { get; set; }
+        public int? ANO { get; set; }
+        public int? IDPROTOCOLO { get; set; }
+        public string DescAnalise { get; set; }
     }
 }

@@ -10,5 +10,7 @@ namespace DAO
         public int IDANALISECOMP { get; set; }
         public int? IDANALISE { get; set; }
         public int? IDINSUMO { get; set; }
+        public decimal? QTDE { get; set; }
+        public string DescAnalise { get; set; }
     }
 }

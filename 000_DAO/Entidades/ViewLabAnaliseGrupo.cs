@@ -9,5 +9,8 @@ namespace DAO
         [Key]
         public int IDANALISEGRUPO { get; set; }
         public int? IDANALISEPRINCIPAL { get; set; }
+        public int? IDANALISE { get; set; }
+        public int? CODANALISE { get; set; }
+        public string DescAnalise { get; set; }
     }
 }

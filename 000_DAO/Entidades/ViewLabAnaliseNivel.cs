@@ -10,5 +10,8 @@ namespace DAO
         public int IDANALISENIVEL { get; set; }
         public int? IDANALISE { get; set; }
         public string DescAnalise { get; set; }
+        public string DESCRICAO { get; set; }
+        public decimal? VLRINICIAL { get; set; }
+        public decimal? VLRFINAL { get; set; }
     }
 }

@@ -16,5 +16,15 @@ namespace DAO
         public string IMPLAUDO { get; set; }
         public int? IDVENDEDOR { get; set; }
         public int? CODCERTIFICADO { get; set; }
+        public DateTime? DTEMISSAO { get; set; }
+        public DateTime? DTCADASTRO { get; set; }
+        public int? IDFILIAL { get; set; }
+        public int? IDCONVENIO { get; set; }
+        public int? CODPROTOCOLO { get; set; }
+        public string SETOR { get; set; }
+        public int? IDAREA { get; set; }
+        public decimal? TotPago { get; set; }
+        public int? IDFUNC { get; set; }
+        public string NomeCliente { get; set; }
     }
 }

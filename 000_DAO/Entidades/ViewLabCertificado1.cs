@@ -10,5 +10,12 @@ namespace DAO
         public int IDCERTIFICADO1 { get; set; }
         public int? IDCERTIFICADO { get; set; }
         public int? IDAMOSTRA { get; set; }
+        public int? IDAMOSTRA1 { get; set; }
+        public int? IDANALISE { get; set; }
+        public string RESULTADO { get; set; }
+        public int? ORDEM { get; set; }
+        public string GARANTIA { get; set; }
+        public int? CODAMOSTRA { get; set; }
+        public string DescAnalise { get; set; }
     }
 }

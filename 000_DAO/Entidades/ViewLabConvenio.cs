@@ -11,5 +11,6 @@ namespace DAO
         public int IDEMPRESA { get; set; }
         public string SITUACAO { get; set; }
         public string DESCRICAO { get; set; }
+        public int? CODCONVENIO { get; set; }
     }
 }

@@ -10,5 +10,8 @@ namespace DAO
         public int IDCULTURAGRUPO { get; set; }
         public int? IDANALISE { get; set; }
         public string DESCRICAO { get; set; }
+        public int? IDCULTURA { get; set; }
+        public string MINIMO { get; set; }
+        public string MAXIMO { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace DAO
         [Key]
         public int IDPRODUTO { get; set; }
         public int? IDPROTOCOLO { get; set; }
+        public decimal? QTDE { get; set; }
     }
 }

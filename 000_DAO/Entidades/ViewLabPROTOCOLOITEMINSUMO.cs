@@ -9,5 +9,9 @@ namespace DAO
         [Key]
         public int IDPROTOCOLOINSUMO { get; set; }
         public int? IDPROTOCOLOITEM { get; set; }
+        public int? IDPRODUTO { get; set; }
+        public decimal? QTDE { get; set; }
+        public int? IDPROTOCOLO { get; set; }
+        public int? ORD { get; set; }
     }
 }

@@ -15,5 +15,15 @@ namespace DAO
         public int? IDCERTIFICADO { get; set; }
         public int? IDVENDEDOR { get; set; }
         public int? IDLOCPERIODO { get; set; }
+        public DateTime? DTEMISSAO { get; set; }
+        public DateTime? DTCADASTRO { get; set; }
+        public int? IDFILIAL { get; set; }
+        public int? IDCONVENIO { get; set; }
+        public string TIPO { get; set; }
+        public string SETOR { get; set; }
+        public int? IDAREA { get; set; }
+        public decimal? TotPendente { get; set; }
+        public string NomeCliente { get; set; }
+        public string DescConvenio { get; set; }
     }
 }

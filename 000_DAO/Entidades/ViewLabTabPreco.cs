@@ -10,5 +10,8 @@ namespace DAO
         public int IDTABPRECO { get; set; }
         public int? IDANALISE { get; set; }
         public int? IDTABELA { get; set; }
+        public decimal? VLRUNIT { get; set; }
+        public string DescAnalise { get; set; }
+        public string DescTabela { get; set; }
     }
 }

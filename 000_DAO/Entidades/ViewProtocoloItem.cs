@@ -10,5 +10,12 @@ namespace DAO
         public int IDPROTOCOLOITEM { get; set; }
         public int? IDPROTOCOLO { get; set; }
         public int? ORD { get; set; }
+        public int? IDANALISE { get; set; }
+        public int? IDGRUPO { get; set; }
+        public decimal? QTDAMOSTRA { get; set; }
+        public decimal? VLRUNIT { get; set; }
+        public decimal? VLRDESCONTO { get; set; }
+        public string DescAnalise { get; set; }
+        public string DescGrupo { get; set; }
     }
 }

@@ -9,5 +9,8 @@ namespace DAO
         [Key]
         public int IDEQUIPEFUNC { get; set; }
         public int? IDEQUIPE { get; set; }
+        public int? IDFUNC { get; set; }
+        public bool? LIDER { get; set; }
+        public string DescEquipe { get; set; }
     }
 }

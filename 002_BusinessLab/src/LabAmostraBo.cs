@@ -287,8 +287,7 @@ namespace BusinessLab
         }
 
         /// <summary>
-        /// Joined only on IDPROTOCOLO, so each sample of the protocol is counted once for each item
-        /// row with that Ord.
+        /// Counts the samples of the protocol's item Ord (joined on IDPROTOCOLO and ORD).
         /// </summary>
         public static int GetAllQtdByProtocItem(int IdProtocolo, int Ord)
         {
@@ -296,8 +295,8 @@ namespace BusinessLab
             {
                 var retorno = context.LabPROTOCOLOITEM
                     .Join(context.LabAMOSTRA,
-                    e => e.IDPROTOCOLO,
-                     am => am.IDPROTOCOLO,
+                    e => new { e.IDPROTOCOLO, e.ORD },
+                     am => new { am.IDPROTOCOLO, am.ORD },
                      (e, am) => new { e, am })
                     .Where(h => h.e.IDPROTOCOLO == IdProtocolo
                      && h.e.ORD == Ord)

@@ -302,8 +302,43 @@ namespace BusinessLab
             }
         }
 
+        /// <summary>
+        /// Generates the protocol's certificate, coded for the year of wData, with one line for
+        /// each result line of the protocol's samples; ORDEM is the sample's position in
+        /// CODAMOSTRA order.
+        /// </summary>
         public static bool GerarCertificado(int wIdProtocolo, int wIdFunc, DateTime wData)
         {
+            LabPROTOCOLO objLabPROTOCOLO = GetByID(wIdProtocolo);
+            LabCERTIFICADO objLabCERTIFICADO = new LabCERTIFICADO
+            {
+                IDEMPRESA = objLabPROTOCOLO.IDEMPRESA,
+                IDFILIAL = objLabPROTOCOLO.IDFILIAL,
+                IDCLIENTE = objLabPROTOCOLO.IDCLIENTE,
+                IDPROTOCOLO = wIdProtocolo,
+                DTEMISSAO = wData,
+                IDFUNC = wIdFunc,
+                SITUACAO = "AT"
+            };
+            LabCertificadoBo.Salvar(objLabCERTIFICADO, wData.Year.ToString());
+
+            int Ordem = 0;
+            foreach (LabAMOSTRA objLabAMOSTRA in LabAmostraBo.GetAllByProtocolo(wIdProtocolo).OrderBy(e => e.CODAMOSTRA))
+            {
+                Ordem = Ordem + 1;
+                foreach (LabAMOSTRA1 objLabAMOSTRA1 in LabAmostra1Bo.GetAllByAmostra(objLabAMOSTRA.IDAMOSTRA))
+                {
+                    LabCertificado1Bo.Salvar(new LabCERTIFICADO1
+                    {
+                        IDCERTIFICADO = objLabCERTIFICADO.IDCERTIFICADO,
+                        IDAMOSTRA = objLabAMOSTRA1.IDAMOSTRA,
+                        IDAMOSTRA1 = objLabAMOSTRA1.IDAMOSTRA1,
+                        IDANALISE = objLabAMOSTRA1.IDANALISE,
+                        RESULTADO = objLabAMOSTRA1.RESULTADO,
+                        ORDEM = Ordem
+                    });
+                }
+            }
             return true;
         }
 

@@ -11,8 +11,7 @@ namespace BusinessLab
     {
         public static LabPROTOCOLORENASEM GetByID(int IDProtocoloRenasem)
         {
-            // The lookup key column passed to the DAO is IDPROTOCOLOITEM, not IDPROTOCOLORENASEM.
-            return new ClasseBaseDao<LabPROTOCOLORENASEM>().GetByID("IDPROTOCOLOITEM", IDProtocoloRenasem);
+            return new ClasseBaseDao<LabPROTOCOLORENASEM>().GetByID("IDPROTOCOLORENASEM", IDProtocoloRenasem);
         }
 
         /// <summary>

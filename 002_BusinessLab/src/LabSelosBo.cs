@@ -76,8 +76,8 @@ namespace BusinessLab
         }
 
         /// <summary>
-        /// Both date bounds use DataAtual, so this only matches a seal whose DTVALIDADE_INICIO is
-        /// exactly DataAtual, including the time part. It returns null when none matches.
+        /// The company's seal valid on DataAtual (DTVALIDADE_INICIO <= DataAtual <= DTVALIDADE_FIM);
+        /// null when none matches.
         /// </summary>
         public static LabSELOS GetAllByValidade(int IdEmpresa, DateTime DataAtual)
         {
@@ -85,7 +85,7 @@ namespace BusinessLab
             using (WeldaraEntities db = new WeldaraEntities())
             {
                 rSelos = db.LabSELOS
-                    .Where(e => e.IDEMPRESA == IdEmpresa && (e.DTVALIDADE_INICIO >= DataAtual && e.DTVALIDADE_INICIO <= DataAtual))
+                    .Where(e => e.IDEMPRESA == IdEmpresa && (e.DTVALIDADE_INICIO <= DataAtual && e.DTVALIDADE_FIM >= DataAtual))
                     .FirstOrDefault();
                 if (rSelos != null)
                     db.Entry(rSelos).State = System.Data.Entity.EntityState.Detached;

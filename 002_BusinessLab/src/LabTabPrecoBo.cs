@@ -43,15 +43,14 @@ namespace BusinessLab
         }
 
         /// <summary>
-        /// Sorting by the same column used in the filter leaves the order of the rows up to the
-        /// database.
+        /// The prices of one price table (IDTABELA), in IDTABPRECO order.
         /// </summary>
         public static List<ViewLabTabPreco> GetAllViewByTabela(int IdTabPreco)
         {
             using (WeldaraEntities db = new WeldaraEntities())
             {
                 var wQuery = db.ViewLabTabPreco
-                .Where(e => e.IDTABPRECO == IdTabPreco)
+                .Where(e => e.IDTABELA == IdTabPreco)
                 .OrderBy(e => e.IDTABPRECO);
 
                 return wQuery.ToList();
