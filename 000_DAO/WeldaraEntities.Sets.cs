@@ -20,15 +20,15 @@ namespace DAO
         public virtual DbSet<CLIENTE> CLIENTE { get; set; }
         public virtual DbSet<FILIAL> FILIAL { get; set; }
         public virtual DbSet<FrtLocPeriodo> FrtLocPeriodo { get; set; }
-        public virtual DbSet<LabAMOSTRA> LabAMOSTRA { get; set; }
         public virtual DbSet<LabAMOSTRA1> LabAMOSTRA1 { get; set; }
+        public virtual DbSet<LabAMOSTRA> LabAMOSTRA { get; set; }
         public virtual DbSet<LabANALISE> LabANALISE { get; set; }
         public virtual DbSet<LabANALISECOMP> LabANALISECOMP { get; set; }
         public virtual DbSet<LabANALISEGRUPO> LabANALISEGRUPO { get; set; }
         public virtual DbSet<LabANALISENIVEL> LabANALISENIVEL { get; set; }
         public virtual DbSet<LabANALISTA> LabANALISTA { get; set; }
-        public virtual DbSet<LabCERTIFICADO> LabCERTIFICADO { get; set; }
         public virtual DbSet<LabCERTIFICADO1> LabCERTIFICADO1 { get; set; }
+        public virtual DbSet<LabCERTIFICADO> LabCERTIFICADO { get; set; }
         public virtual DbSet<LabCONVENIO> LabCONVENIO { get; set; }
         public virtual DbSet<LabCULTURA> LabCULTURA { get; set; }
         public virtual DbSet<LabCULTURAANALISE> LabCULTURAANALISE { get; set; }
@@ -46,17 +46,19 @@ namespace DAO
         public virtual DbSet<LabTABPRECO> LabTABPRECO { get; set; }
         public virtual DbSet<ViewATPATIVOCOMP> ViewATPATIVOCOMP { get; set; }
         public virtual DbSet<ViewAtpAtivo> ViewAtpAtivo { get; set; }
+        public virtual DbSet<ViewAtpMov> ViewAtpMov { get; set; }
         public virtual DbSet<ViewAtpMovItem> ViewAtpMovItem { get; set; }
+        public virtual DbSet<ViewAtpTransf> ViewAtpTransf { get; set; }
         public virtual DbSet<ViewAtpTransfItem> ViewAtpTransfItem { get; set; }
         public virtual DbSet<ViewFrtLocPeriodo> ViewFrtLocPeriodo { get; set; }
-        public virtual DbSet<ViewLabAmostra> ViewLabAmostra { get; set; }
         public virtual DbSet<ViewLabAmostra1> ViewLabAmostra1 { get; set; }
+        public virtual DbSet<ViewLabAmostra> ViewLabAmostra { get; set; }
         public virtual DbSet<ViewLabAnalise> ViewLabAnalise { get; set; }
         public virtual DbSet<ViewLabAnaliseComp> ViewLabAnaliseComp { get; set; }
         public virtual DbSet<ViewLabAnaliseGrupo> ViewLabAnaliseGrupo { get; set; }
         public virtual DbSet<ViewLabAnaliseNivel> ViewLabAnaliseNivel { get; set; }
-        public virtual DbSet<ViewLabCertificado> ViewLabCertificado { get; set; }
         public virtual DbSet<ViewLabCertificado1> ViewLabCertificado1 { get; set; }
+        public virtual DbSet<ViewLabCertificado> ViewLabCertificado { get; set; }
         public virtual DbSet<ViewLabConvenio> ViewLabConvenio { get; set; }
         public virtual DbSet<ViewLabCulturaAnalise> ViewLabCulturaAnalise { get; set; }
         public virtual DbSet<ViewLabPROTOCOLOINSUMOCOMPRESUMO> ViewLabPROTOCOLOINSUMOCOMPRESUMO { get; set; }
