@@ -24,5 +24,7 @@ namespace DAO
         public string FORMATO { get; set; }
         public decimal? VLRMINIMO { get; set; }
         public string TITULOREL { get; set; }
+        public int? CODGRUPO { get; set; }
+        public int? CODSUBGRUPO { get; set; }
     }
 }

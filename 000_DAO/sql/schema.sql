@@ -202,7 +202,9 @@ CREATE TABLE dbo.LabANALISE (
     REFERENCIA varchar(100),
     FORMATO varchar(20),
     VLRMINIMO decimal(18,4),
-    TITULOREL varchar(max)
+    TITULOREL varchar(max),
+    CODGRUPO int,
+    CODSUBGRUPO int
 );
 GO
 
