@@ -40,13 +40,8 @@ namespace DAO
         {
             modelBuilder.HasDefaultSchema("dbo");
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
-            // The decimal(18,4) columns; every other decimal keeps the default scale of 2.
-            modelBuilder.Entity<LabANALISE>().Property(e => e.VLRMINIMO).HasPrecision(18, 4);
-            modelBuilder.Entity<LabANALISECOMP>().Property(e => e.QTDE).HasPrecision(18, 4);
-            modelBuilder.Entity<LabANALISENIVEL>().Property(e => e.VLRINICIAL).HasPrecision(18, 4);
-            modelBuilder.Entity<LabANALISENIVEL>().Property(e => e.VLRFINAL).HasPrecision(18, 4);
-            modelBuilder.Entity<LabPROTOCOLOITEM>().Property(e => e.QTDAMOSTRA).HasPrecision(18, 4);
-            modelBuilder.Entity<LabPROTOCOLOITEMINSUMO>().Property(e => e.QTDE).HasPrecision(18, 4);
+            // Decimals go with scale 4, which the decimal(18,4) columns need.
+            modelBuilder.Properties<decimal>().Configure(c => c.HasPrecision(18, 4));
         }
 
         /// <summary>
