@@ -201,15 +201,6 @@ public static class Tsql
 
     static string Text(Tok k) => k.K switch { K.Ident => Ident(k.S), K.Str => Quote(k.S), _ => k.S };
 
-    /// <summary>Canonical unit name for DATEPART/DATEADD/DATEDIFF (the helper functions take it as text).</summary>
-    static string Unit(string u) => u switch
-    {
-        "year" or "yy" or "yyyy" => "year", "quarter" or "qq" or "q" => "quarter", "month" or "mm" or "m" => "month",
-        "dayofyear" or "dy" or "y" => "doy", "day" or "dd" or "d" => "day", "week" or "wk" or "ww" => "week",
-        "weekday" or "dw" or "w" => "dow", "hour" or "hh" => "hour", "minute" or "mi" or "n" => "minute",
-        "second" or "ss" or "s" => "second", "millisecond" or "ms" => "milliseconds", _ => u
-    };
-
     /// <summary>Maps the T-SQL type at t[i] (with its "(args)") to a PostgreSQL type; leaves i on its last token.</summary>
     public static string MapType(List<Tok> t, ref int i)
     {
@@ -281,20 +272,8 @@ public static class Tsql
             string l = k.L; bool call = Nx().Op("(");
             if (l == "with" && call && Nx(2).K == K.Word && Hints.Contains(Nx(2).L)) { i = CloseOf(s, i + 1, b); continue; }
             if (l == "current_timestamp") { o.Add(R("getdate()")); continue; }
-            if (l is "cross" or "outer" && Nx().Is("apply"))
-            {   // APPLY -> JOIN LATERAL; OUTER APPLY needs ON true after the alias
-                int e = i + 2;
-                if (Nx(2).Op("(")) e = CloseOf(s, i + 2, b) + 1; else while (e + 2 < b && s[e + 1].Op(".")) e += 2;
-                if (e < b && s[e].Is("as")) e++;
-                if (e < b && s[e].IsName && !Starters.Contains(s[e].S) && !s[e].Is("where", "cross", "outer", "inner", "left", "join", "group", "order")) e++;
-                o.AddRange([W(l == "cross" ? "CROSS" : "LEFT"), W("JOIN"), W("LATERAL"), .. Prep(s, i + 2, e, vars)]);
-                if (l == "outer") o.AddRange([W("ON"), W("TRUE")]);
-                i = e - 1; continue;
-            }
             if (l == "like") { o.Add(W("ILIKE")); continue; }
             if (!call) { o.Add(k); continue; }
-            if (l is "datepart" or "dateadd" or "datediff" or "datename" && Nx(2).K == K.Word)
-            { o.Add(k); o.Add(Nx()); o.Add(new Tok(K.Str, Unit(Nx(2).L))); i += 2; continue; }
             if (l is "convert" or "try_convert")
             {
                 int close = CloseOf(s, i + 1, b); var args = Items(s, i + 2, close);
