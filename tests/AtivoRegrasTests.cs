@@ -39,7 +39,7 @@ namespace Tests
             Assert.Equal(new[] { "TIPOMOV", "IDEMPRESA", "IDFILIAL", "DTEMISSAO" }, AtpMovBo.Validar(new ATPMOV { TIPOMOV = " " }));
             Assert.Equal(new[] { "IDFILIAL" }, AtpMovBo.Validar(new ATPMOV { TIPOMOV = "EN", IDEMPRESA = 1, DTEMISSAO = DateTime.Today }));
             Assert.Equal(new[] { "Objeto nulo." }, AtpMovItemBo.Validar(null));
-            Assert.Equal(new[] { "IDMOV", "IDATIVO" }, AtpMovItemBo.Validar(new ATPMOVITEM { IDMOV = 0, IDATIVO = -1 }));
+            Assert.Equal(new[] { "IDMOV", "IDATIVO" }, AtpMovItemBo.Validar(new ATPMOVITEM { SITUACAO = "AB", IDATIVO = -1 }));
         }
 
         [Fact]

@@ -259,6 +259,7 @@ namespace Tests
             }
 
             Assert.Equal(new[] { "FURADEIRA", "SERRA", "TRATOR" }, Busca(texto: "FUR"));
+            Assert.Empty(Busca(texto: null));
             Assert.Equal(new[] { "FURADEIRA VELHA" }, Busca(sit: "IN"));
             Assert.Equal(new[] { "SERRA" }, Busca(cod: 2));
             Assert.Equal(new[] { "FURADEIRA", "SERRA" }, Busca(local: sede.IDEQUIPE));

@@ -15,13 +15,13 @@ namespace Tests
         public void Validar_MensagensDeDataFilialClienteQuantidadeAnaliseProduto()
         {
             Assert.Equal(new[] { "Data de Emissão Menor que 01/01/1990", "Informe Filial", "Informe Cliente" },
-                LabProtocoloBo.Validar(new LabPROTOCOLO { DTEMISSAO = new DateTime(1989, 12, 31), IDFILIAL = 0, IDCLIENTE = 0 }));
+                LabProtocoloBo.Validar(new LabPROTOCOLO()));
             Assert.Empty(LabProtocoloBo.Validar(new LabPROTOCOLO { DTEMISSAO = new DateTime(1990, 1, 1), IDFILIAL = 1, IDCLIENTE = 1 }));
-            Assert.Equal(new[] { "Informe a quantidade", "Informe Análise" }, LabProtocoloItemBo.Validar(new LabPROTOCOLOITEM { QTDAMOSTRA = 0, IDANALISE = 0 }));
+            Assert.Equal(new[] { "Informe a quantidade", "Informe Análise" }, LabProtocoloItemBo.Validar(new LabPROTOCOLOITEM()));
             Assert.Empty(LabProtocoloItemBo.Validar(new LabPROTOCOLOITEM { QTDAMOSTRA = 0.5m, IDANALISE = 1 }));
-            Assert.Equal(new[] { "Informe a quantidade", "Informe Produto/Serviço" }, LabProtocoloItemInsumoBo.Validar(new LabPROTOCOLOITEMINSUMO { QTDE = 0, IDPRODUTO = 0 }));
+            Assert.Equal(new[] { "Informe a quantidade", "Informe Produto/Serviço" }, LabProtocoloItemInsumoBo.Validar(new LabPROTOCOLOITEMINSUMO()));
             Assert.Empty(LabProtocoloItemInsumoBo.Validar(new LabPROTOCOLOITEMINSUMO { QTDE = 1, IDPRODUTO = 1 }));
-            Assert.Equal(new[] { "Data de Emissão Menor que 01/01/1990" }, LabCertificadoBo.Validar(new LabCERTIFICADO { DTEMISSAO = new DateTime(1989, 12, 31) }));
+            Assert.Equal(new[] { "Data de Emissão Menor que 01/01/1990" }, LabCertificadoBo.Validar(new LabCERTIFICADO()));
             Assert.Equal(new[] { "Descrição nao pode ser vazio" }, LabRotinaBo.Validar(new LabROTINA { DESCRICAO = "ABC" }));
             Assert.Empty(LabRotinaBo.Validar(new LabROTINA { DESCRICAO = "ABCD" }));
         }

@@ -37,7 +37,7 @@ namespace Tests
             return a;
         }
 
-        internal static LabPROTOCOLO Protocolo(int emp, int? cliente = 1, DateTime? data = null, Action<LabPROTOCOLO> ajuste = null, string ano = "2024", bool porFilial = false, bool porSetor = false)
+        internal static LabPROTOCOLO Protocolo(int emp, int cliente = 1, DateTime? data = null, Action<LabPROTOCOLO> ajuste = null, string ano = "2024", bool porFilial = false, bool porSetor = false)
         {
             var p = new LabPROTOCOLO { IDEMPRESA = emp, IDFILIAL = 1, IDCLIENTE = cliente, DTEMISSAO = data ?? Dia, SITUACAO = "AB" };
             ajuste?.Invoke(p);
@@ -112,7 +112,7 @@ namespace Tests
             Assert.Equal(2, LabProtocoloBo.QtdeItens(a.IDPROTOCOLO));
 
             var clone = LabProtocoloBo.GetClone(a.IDPROTOCOLO);
-            Assert.Equal((0, 1, cli.IDCLIENTE, Dia, 5), (clone.IDPROTOCOLO, clone.CODPROTOCOLO.Value, clone.IDCLIENTE.Value, clone.DTEMISSAO.Value, clone.IDCONVENIO.Value));
+            Assert.Equal((0, 1, cli.IDCLIENTE, Dia, 5), (clone.IDPROTOCOLO, clone.CODPROTOCOLO.Value, clone.IDCLIENTE, clone.DTEMISSAO, clone.IDCONVENIO.Value));
 
             LabAmostraBo.GravarAmostras(a.IDPROTOCOLO, 1, g.IDGRUPO, 2, "S");
             var amostras = LabAmostraBo.GetAllByProtocolo(a.IDPROTOCOLO);
@@ -175,7 +175,7 @@ namespace Tests
             Assert.True(LabProtocoloBo.GerarCertificado(p.IDPROTOCOLO, 77, data));
 
             var c = LabCertificadoBo.GetByProtocolo(p.IDPROTOCOLO);
-            Assert.Equal((emp, 4, cli.IDCLIENTE, data, 77, "AT", 2), (c.IDEMPRESA, c.IDFILIAL.Value, c.IDCLIENTE.Value, c.DTEMISSAO.Value, c.IDFUNC.Value, c.SITUACAO, c.CODCERTIFICADO.Value));
+            Assert.Equal((emp, 4, cli.IDCLIENTE, data, 77, "AT", 2), (c.IDEMPRESA, c.IDFILIAL.Value, c.IDCLIENTE.Value, c.DTEMISSAO, c.IDFUNC.Value, c.SITUACAO, c.CODCERTIFICADO.Value));
             var linhas = LabCertificado1Bo.GetAllByCertificado(c.IDCERTIFICADO).OrderBy(l => l.IDAMOSTRA1)
                 .Select(l => (l.IDAMOSTRA.Value, l.IDAMOSTRA1.Value, l.IDANALISE.Value, l.RESULTADO, l.ORDEM.Value));
             // s2 (code 2) comes before s1 (code 3)
@@ -545,7 +545,7 @@ namespace Tests
             Assert.Equal(2, LabCertificadoBo.GetQtdNematoides(c1.IDCERTIFICADO));
 
             var clone = LabCertificadoBo.GetClone(c1.IDCERTIFICADO);
-            Assert.Equal((0, 1, p.IDPROTOCOLO, d), (clone.IDCERTIFICADO, clone.CODCERTIFICADO.Value, clone.IDPROTOCOLO.Value, clone.DTEMISSAO.Value));
+            Assert.Equal((0, 1, p.IDPROTOCOLO, d), (clone.IDCERTIFICADO, clone.CODCERTIFICADO.Value, clone.IDPROTOCOLO.Value, clone.DTEMISSAO));
             LabCertificado1Bo.Salvar(new LabCERTIFICADO1 { IDCERTIFICADO = c2.IDCERTIFICADO, RESULTADO = "1" });
             LabCertificadoBo.Excluir(c1.IDCERTIFICADO);
             Assert.Null(LabCertificadoBo.GetByID(c1.IDCERTIFICADO));

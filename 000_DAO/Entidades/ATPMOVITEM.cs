@@ -8,8 +8,8 @@ namespace DAO
     {
         [Key]
         public int IDMOVITEM { get; set; }
-        public int? IDMOV { get; set; }
-        public int? IDATIVO { get; set; }
+        public int IDMOV { get; set; }
+        public int IDATIVO { get; set; }
         public string SITUACAO { get; set; }
         public DateTime? DTRECEBEDEV { get; set; }
         public int? IDFUNCRECEBDEV { get; set; }

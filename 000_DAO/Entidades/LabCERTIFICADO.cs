@@ -8,7 +8,7 @@ namespace DAO
     {
         [Key]
         public int IDCERTIFICADO { get; set; }
-        public DateTime? DTEMISSAO { get; set; }
+        public DateTime DTEMISSAO { get; set; }
         public int IDEMPRESA { get; set; }
         public int? CODCERTIFICADO { get; set; }
         public int? IDPROTOCOLO { get; set; }

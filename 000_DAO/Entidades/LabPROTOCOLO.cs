@@ -8,9 +8,9 @@ namespace DAO
     {
         [Key]
         public int IDPROTOCOLO { get; set; }
-        public DateTime? DTEMISSAO { get; set; }
-        public int? IDFILIAL { get; set; }
-        public int? IDCLIENTE { get; set; }
+        public DateTime DTEMISSAO { get; set; }
+        public int IDFILIAL { get; set; }
+        public int IDCLIENTE { get; set; }
         public int IDEMPRESA { get; set; }
         public string SETOR { get; set; }
         public int? CODPROTOCOLO { get; set; }

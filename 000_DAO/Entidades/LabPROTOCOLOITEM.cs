@@ -8,8 +8,8 @@ namespace DAO
     {
         [Key]
         public int IDPROTOCOLOITEM { get; set; }
-        public decimal? QTDAMOSTRA { get; set; }
-        public int? IDANALISE { get; set; }
+        public decimal QTDAMOSTRA { get; set; }
+        public int IDANALISE { get; set; }
         public int? IDPROTOCOLO { get; set; }
         public int? ORD { get; set; }
         public decimal? VLRUNIT { get; set; }

@@ -8,8 +8,8 @@ namespace DAO
     {
         [Key]
         public int IDPROTOCOLOINSUMO { get; set; }
-        public decimal? QTDE { get; set; }
-        public int? IDPRODUTO { get; set; }
+        public decimal QTDE { get; set; }
+        public int IDPRODUTO { get; set; }
         public int? IDPROTOCOLOITEM { get; set; }
     }
 }
