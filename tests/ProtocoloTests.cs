@@ -68,7 +68,7 @@ namespace Tests
 
         internal static LabCERTIFICADO Certificado(int emp, LabPROTOCOLO p, DateTime data, string ano = "2024", int grupo = 0, Action<LabCERTIFICADO> ajuste = null)
         {
-            var c = new LabCERTIFICADO { IDEMPRESA = emp, IDPROTOCOLO = p?.IDPROTOCOLO, IDCLIENTE = p?.IDCLIENTE, IDFILIAL = 1, DTEMISSAO = data, SITUACAO = "AT", IMPLAUDO = "S" };
+            var c = new LabCERTIFICADO { IDEMPRESA = emp, IDPROTOCOLO = p?.IDPROTOCOLO, IDCLIENTE = p?.IDCLIENTE, CODPROTOCOLO = p?.CODPROTOCOLO, IDCONVENIO = p?.IDCONVENIO, IDVENDEDOR = p?.IDVENDEDOR, SETOR = p?.SETOR, IDAREA = p?.IDAREA, IDFILIAL = 1, DTEMISSAO = data, SITUACAO = "AT", IMPLAUDO = "S" };
             ajuste?.Invoke(c);
             LabCertificadoBo.Salvar(c, ano, grupo);
             return c;
@@ -158,7 +158,7 @@ namespace Tests
         {
             int emp = Banco.NovaEmpresa();
             var cli = Cliente(emp, "AGRO SUL");
-            var p = Protocolo(emp, cli.IDCLIENTE, ajuste: x => x.IDFILIAL = 4);
+            var p = Protocolo(emp, cli.IDCLIENTE, ajuste: x => { x.IDFILIAL = 4; x.IDCONVENIO = 5; x.IDVENDEDOR = 9; x.SETOR = "SEM"; x.IDAREA = 3; });
             var g = Grupo(emp);
             var an1 = Analise(emp, g, "PH");
             var an2 = Analise(emp, g, "ARGILA");
@@ -176,6 +176,11 @@ namespace Tests
 
             var c = LabCertificadoBo.GetByProtocolo(p.IDPROTOCOLO);
             Assert.Equal((emp, 4, cli.IDCLIENTE, data, 77, "AT", 2), (c.IDEMPRESA, c.IDFILIAL.Value, c.IDCLIENTE.Value, c.DTEMISSAO, c.IDFUNC.Value, c.SITUACAO, c.CODCERTIFICADO.Value));
+            // the protocol's code, agreement, seller, sector and area, registered today: the table search finds it as the view's does
+            var valores = new List<object>();
+            string filtros = LabCertificadoBo.MontaPesquisa(emp, 0, DateTime.Today, DateTime.Today.AddDays(1), "1", 0, 5, "T", p.CODPROTOCOLO.Value, 0, 9, ref valores, "T", "SEM", 3);
+            Assert.Equal(new[] { c.IDCERTIFICADO }, LabCertificadoBo.GetAllByQuery(filtros, valores, "CODCERTIFICADO").Select(x => x.IDCERTIFICADO));
+            Assert.Equal(new[] { c.IDCERTIFICADO }, LabCertificadoBo.GetAllByQueryRel(filtros, valores, "CODCERTIFICADO").Select(x => x.IDCERTIFICADO));
             var linhas = LabCertificado1Bo.GetAllByCertificado(c.IDCERTIFICADO).OrderBy(l => l.IDAMOSTRA1)
                 .Select(l => (l.IDAMOSTRA.Value, l.IDAMOSTRA1.Value, l.IDANALISE.Value, l.RESULTADO, l.ORDEM.Value));
             // s2 (code 2) comes before s1 (code 3)

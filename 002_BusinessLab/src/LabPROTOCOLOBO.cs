@@ -316,7 +316,13 @@ namespace BusinessLab
                 IDFILIAL = objLabPROTOCOLO.IDFILIAL,
                 IDCLIENTE = objLabPROTOCOLO.IDCLIENTE,
                 IDPROTOCOLO = wIdProtocolo,
+                CODPROTOCOLO = objLabPROTOCOLO.CODPROTOCOLO,
+                IDCONVENIO = objLabPROTOCOLO.IDCONVENIO,
+                IDVENDEDOR = objLabPROTOCOLO.IDVENDEDOR,
+                SETOR = objLabPROTOCOLO.SETOR,
+                IDAREA = objLabPROTOCOLO.IDAREA,
                 DTEMISSAO = wData,
+                DTCADASTRO = DateTime.Now,
                 IDFUNC = wIdFunc,
                 SITUACAO = "AT"
             };
