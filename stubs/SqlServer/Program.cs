@@ -36,49 +36,32 @@ sealed class Settings
         var s = new Settings();
         foreach (var f in typeof(Settings).GetFields())
             if (values.TryGetValue(f.Name, out var v)) f.SetValue(s, Convert.ChangeType(v, f.FieldType));
-        foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
-            for (var dir = new DirectoryInfo(start); dir != null && s.SchemaFile == ""; dir = dir.Parent)
-                if (File.Exists(Path.Combine(dir.FullName, "000_DAO/sql/schema.sql"))) s.SchemaFile = Path.Combine(dir.FullName, "000_DAO/sql/schema.sql");
         return s;
     }
 }
 
 static class Program
 {
-    /// <summary>What T-SQL has and PostgreSQL lacks: text '+', bit compared with 0/1, int COUNT and SUM,
-    /// and the T-SQL functions the translator leaves by name.</summary>
+    /// <summary>What T-SQL has and PostgreSQL lacks: text '+', bit compared with 1, int COUNT, and the
+    /// T-SQL functions the translator leaves by name.</summary>
     const string Prelude = """
         CREATE FUNCTION tsql_concat(text, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1 || $2';
         CREATE OPERATOR + (LEFTARG = text, RIGHTARG = text, FUNCTION = tsql_concat);
         CREATE FUNCTION tsql_beq(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 = ($2 <> 0)';
-        CREATE FUNCTION tsql_bne(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 <> ($2 <> 0)';
         CREATE FUNCTION tsql_ieq(integer, boolean) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT ($1 <> 0) = $2';
-        CREATE FUNCTION tsql_ine(integer, boolean) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT ($1 <> 0) <> $2';
         CREATE OPERATOR = (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql_beq);
-        CREATE OPERATOR <> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql_bne);
         CREATE OPERATOR = (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql_ieq);
-        CREATE OPERATOR <> (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql_ine);
         UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
         CREATE AGGREGATE tcount(*) (SFUNC = int8inc, STYPE = int8, FINALFUNC = int4, INITCOND = '0');
         CREATE AGGREGATE tcount("any") (SFUNC = int8inc_any, STYPE = int8, FINALFUNC = int4, INITCOND = '0');
-        CREATE AGGREGATE tsum(integer) (SFUNC = int4pl, STYPE = integer);
-        CREATE AGGREGATE tsum(bigint) (SFUNC = int8pl, STYPE = bigint);
-        CREATE AGGREGATE tsum(numeric) (SFUNC = numeric_add, STYPE = numeric);
-        CREATE AGGREGATE tsum(float8) (SFUNC = float8pl, STYPE = float8);
-        CREATE AGGREGATE tsum(real) (SFUNC = float4pl, STYPE = real);
-        CREATE FUNCTION tsql_sum2(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
-        CREATE AGGREGATE tsum(smallint) (SFUNC = tsql_sum2, STYPE = integer);
         CREATE FUNCTION getdate() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT statement_timestamp()::timestamp';
         CREATE FUNCTION len(text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$SELECT length(rtrim($1, ' '))$$;
         CREATE FUNCTION datalength(text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT octet_length($1)';
-        CREATE FUNCTION datalength(bytea) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT length($1)';
         CREATE FUNCTION charindex(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT strpos($2, $1)';
         CREATE FUNCTION year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(year FROM $1)::int';
         CREATE FUNCTION scope_identity() RETURNS numeric LANGUAGE plpgsql VOLATILE AS
           'BEGIN RETURN lastval(); EXCEPTION WHEN OTHERS THEN RETURN NULL; END';
-        CREATE FUNCTION serverproperty(text) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT CASE lower($1)
-          WHEN 'engineedition' THEN '3' WHEN 'productversion' THEN '13.0.4001.0' WHEN 'edition' THEN 'Developer Edition (64-bit)'
-          WHEN 'productlevel' THEN 'RTM' WHEN 'servername' THEN 'STANDIN' END$$;
+        CREATE FUNCTION serverproperty(text) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT CASE lower($1) WHEN 'engineedition' THEN '3' END$$;
         """;
 
     static int Main(string[] args)

@@ -7,7 +7,7 @@ using Npgsql;
 
 namespace SqlServerStandIn;
 
-sealed record Proc(string Name, List<(string Name, string Type, string Default)> Params, List<List<Tok>> Body);
+sealed record Proc(string Name, List<(string Name, string Type)> Params, List<List<Tok>> Body);
 
 sealed class Session : IDisposable
 {
@@ -20,8 +20,7 @@ sealed class Session : IDisposable
     static long lastTxId;
     readonly NpgsqlConnection pg;
     long rowcount, txId;
-    int trancount;
-    sealed class ReturnSignal : Exception { }
+    bool intx;
     sealed class Reported : Exception { }
 
     public Session(string conn) { pg = new NpgsqlConnection(conn); pg.Open(); }
@@ -37,12 +36,8 @@ sealed class Session : IDisposable
     public void Batch(string text, TdsOut o)
     {
         int before = o.Dones;
-        try
-        {
-            foreach (var st in Tsql.Split(Tsql.Lex(text)))
-                if (!Exec(st, null, o, DONE)) break;
-        }
-        catch (ReturnSignal) { }
+        foreach (var st in Tsql.Split(Tsql.Lex(text)))
+            if (!Exec(st, null, o, DONE)) break;
         if (o.Dones == before) o.Done(DONE, 0, 0, 0);
     }
 
@@ -59,45 +54,37 @@ sealed class Session : IDisposable
                 foreach (var st in Tsql.Split(Tsql.Lex(pos.Count > 0 ? pos[0] as string ?? "" : "")))
                     if (!(ok = Exec(st, vars, o, DONEINPROC))) break;
             }
-            else if (n != "sp_reset_connection")
+            else
                 ok = RunProc(n, pos.Select(Lit).ToList(), named.ToDictionary(p => p.Name.TrimStart('@').ToLowerInvariant(), p => Lit(p.Value)), o);
         }
         catch (SqlError e) { Fail(o, DONEINPROC, e.Message, e.Number, name); ok = false; }
-        catch (ReturnSignal) { }
         o.ReturnStatus(ok ? 0 : -6);
         o.Done(DONEPROC, ok ? 0 : 2, 0, 0);
     }
 
-    // ---------------------------------------------------------------- transactions
+    // ---------------------------------------------------------------- transactions (SqlTransaction's requests)
     public void Begin(TdsOut o)
     {
-        if (trancount++ > 0) return;
+        if (intx) return;
+        intx = true;
         Pg("BEGIN");
         o.EnvTx(8, txId = Interlocked.Increment(ref lastTxId));
     }
 
-    public void Commit(TdsOut o, bool all)
+    /// <summary>COMMIT or ROLLBACK of the open transaction, if any; 9 and 10 are their ENVCHANGE types.</summary>
+    public void End(TdsOut o, bool commit)
     {
-        if (trancount == 0) return;
-        if (all) trancount = 1;
-        if (--trancount > 0) return;
-        Pg("COMMIT");
-        o.EnvTx(9, txId);
+        if (!intx) return;
+        intx = false;
+        Pg(commit ? "COMMIT" : "ROLLBACK");
+        o.EnvTx(commit ? 9 : 10, txId);
     }
 
-    public void Rollback(TdsOut o)
-    {
-        if (trancount == 0) return;
-        trancount = 0;
-        Pg("ROLLBACK");
-        o.EnvTx(10, txId);
-    }
-
-    /// <summary>sp_reset_connection (the RESETCONNECTION bit): a pooled connection starts clean.</summary>
+    /// <summary>The RESETCONNECTION bit: a pooled connection starts clean.</summary>
     public void Reset()
     {
-        if (trancount == 0) return;
-        trancount = 0;
+        if (!intx) return;
+        intx = false;
         try { Pg("ROLLBACK"); } catch (NpgsqlException) { }
     }
 
@@ -106,7 +93,6 @@ sealed class Session : IDisposable
     bool Exec(List<Tok> st, Dictionary<string, string> vars, TdsOut o, byte done)
     {
         try { Stmt(st, vars, o, done); return true; }
-        catch (ReturnSignal) { throw; }
         catch (Reported) { }
         catch (PostgresException e) { Fail(o, done, e.MessageText + (e.Detail != null ? " (" + e.Detail + ")" : ""), Number(e.SqlState), st); }
         catch (SqlError e) { Fail(o, done, e.Message, e.Number, st); }
@@ -132,33 +118,9 @@ sealed class Session : IDisposable
     void Stmt(List<Tok> st, Dictionary<string, string> vars, TdsOut o, byte done)
     {
         string h = st[0].L;
-        switch (h)
-        {
-            case "set" or "use" or "print" or "grant" or "deny" or "dbcc" or "checkpoint":
-                o.Done(done, 0, 0, 0); return;
-            case "raiserror":
-                throw new SqlError(st.Count > 2 && st[2].K == K.Str ? st[2].S : "RAISERROR");
-            case "begin": Begin(o); o.Done(done, 0, 0, 0); return;
-            case "commit": Commit(o, false); o.Done(done, 0, 0, 0); return;
-            case "rollback": Rollback(o); o.Done(done, 0, 0, 0); return;
-            case "save": Pg("SAVEPOINT " + Tsql.Ident(st[^1].S)); o.Done(done, 0, 0, 0); return;
-            case "exec" or "execute": ExecProc(st, vars, o); return;
-            case "return": throw new ReturnSignal();
-            case "if" or "declare" or "while" or "else" or "merge":
-                throw new SqlError($"{h.ToUpperInvariant()} statements are not supported by the SQL Server stand-in.");
-        }
-        if (h is "create" or "alter" or "drop" && st.Count > 2)
-        {
-            int k = st[1].Is("or") && st.Count > 3 ? 3 : 1;
-            if (st[k].Is("proc", "procedure"))
-            {
-                if (h == "drop") Procs.TryRemove(st[^1].L, out _); else DefineProc(st, k + 1);
-                o.Done(done, 0, 0, 0); return;
-            }
-            bool ignore = st[k].Is("database") || (h == "alter" && st.Where((t, j) => t.Is("check", "nocheck") && j + 1 < st.Count && st[j + 1].Is("constraint")).Any());
-            if (ignore) { o.Done(done, 0, 0, 0); return; }
-            if (st[k].Is("table", "view")) Tsql.Names(st, SchemaNames, true);
-        }
+        if (h is "exec") { ExecProc(st, vars, o); return; }
+        if (h is "create" && st[1].Is("proc", "procedure")) { DefineProc(st, 2); o.Done(done, 0, 0, 0); return; }
+        if (h is "create") Tsql.Names(st, SchemaNames, true);
         var names = new Dictionary<string, string>();
         string sql = Tsql.Translate(st, name => Var(name, vars), names);
         Run(sql, names, o, done, h);
@@ -166,17 +128,7 @@ sealed class Session : IDisposable
 
     string Var(string name, Dictionary<string, string> vars)
     {
-        switch (name.ToLowerInvariant())
-        {
-            case "@@rowcount": return rowcount.ToString(CultureInfo.InvariantCulture);
-            case "@@identity": return "scope_identity()";
-            case "@@version": return "'Microsoft SQL Server 2016 (SP1) - 13.0.4001.0 (X64) (stand-in on PostgreSQL)'";
-            case "@@trancount": return trancount.ToString(CultureInfo.InvariantCulture);
-            case "@@spid": return "pg_backend_pid()";
-            case "@@error" or "@@fetch_status" or "@@options": return "0";
-            case "@@servername": return "'STANDIN'";
-            case "@@language": return "'us_english'";
-        }
+        if (name.Equals("@@rowcount", StringComparison.OrdinalIgnoreCase)) return rowcount.ToString(CultureInfo.InvariantCulture);
         if (vars != null && vars.TryGetValue(name.TrimStart('@').ToLowerInvariant(), out var v)) return v;
         throw new SqlError($"Must declare the scalar variable \"{name}\".", 137);
     }
@@ -184,7 +136,7 @@ sealed class Session : IDisposable
     void Run(string sql, Dictionary<string, string> names, TdsOut o, byte done, string head)
     {
         if (Verbose) Console.WriteLine("sql: " + sql);
-        bool sp = trancount > 0;
+        bool sp = intx;
         if (sp) Pg("SAVEPOINT tsql_stmt");
         try
         {
@@ -228,9 +180,7 @@ sealed class Session : IDisposable
                 row[i] = r.IsDBNull(i) ? null : cols[i].Kind switch
                 {
                     CK.Dec => r.GetDecimal(i),
-                    CK.DT2 => r.GetDateTime(i) is var d && d.Kind == DateTimeKind.Utc ? d.ToLocalTime() : d,
-                    CK.Date => r.GetFieldValue<DateTime>(i),
-                    CK.Time => r.GetFieldValue<TimeSpan>(i),
+                    CK.DT2 => r.GetDateTime(i),
                     CK.Str => r.GetValue(i) is var x && x is string s ? s : Convert.ToString(x, CultureInfo.InvariantCulture),
                     _ => r.GetValue(i)
                 };
@@ -243,68 +193,47 @@ sealed class Session : IDisposable
     // ---------------------------------------------------------------- procedures
     static string ProcKey(string name) => Tsql.Lex(name).LastOrDefault(t => t.IsName).L;
 
-    /// <summary>CREATE [OR ALTER] PROC[EDURE] name [(] @p type [= default] [OUTPUT], ... [)] [WITH ...] AS body</summary>
+    /// <summary>CREATE PROC[EDURE] name @p type, ... AS body</summary>
     static void DefineProc(List<Tok> st, int i)
     {
         while (i + 1 < st.Count && st[i + 1].Op(".")) i += 2;
         var name = st[i++];
-        var ps = new List<(string, string, string)>();
-        if (i < st.Count && st[i].Op("(")) i++;
+        var ps = new List<(string, string)>();
         while (i < st.Count && st[i].K == K.Var)
         {
             string pn = st[i++].S.TrimStart('@').ToLowerInvariant();
-            if (st[i].Is("as")) i++;
-            string type = Tsql.MapType(st, ref i), def = null;
+            ps.Add((pn, Tsql.MapType(st, ref i)));
             i++;
-            if (i < st.Count && st[i].Op("="))
-            {
-                int a = ++i;
-                while (i < st.Count && !st[i].Op(",") && !st[i].Op(")") && !st[i].Is("output", "out", "readonly", "as")) i++;
-                def = Tsql.Expr(st, a, i, _ => "NULL");
-            }
-            while (i < st.Count && st[i].Is("output", "out", "readonly", "varying")) i++;
             if (i < st.Count && st[i].Op(",")) i++;
-            ps.Add((pn, type, def));
         }
         while (i < st.Count && !st[i].Is("as")) i++;
         Procs[name.L] = new Proc(name.S, ps, Tsql.Split(st.GetRange(i + 1, st.Count - i - 1)));
     }
 
-    /// <summary>EXEC [@r =] name arg, ... with positional or @name = value arguments.</summary>
+    /// <summary>EXEC name arg, ... with positional arguments.</summary>
     void ExecProc(List<Tok> st, Dictionary<string, string> vars, TdsOut o)
     {
-        int i = st.Count > 2 && st[1].K == K.Var && st[2].Op("=") ? 3 : 1, j = i + 1;
-        if (i >= st.Count || !st[i].IsName) throw new SqlError("Dynamic EXEC is not supported by the SQL Server stand-in.");
+        int j = 2;
         while (j + 1 < st.Count && st[j].Op(".") && st[j + 1].IsName) j += 2;
-        var pos = new List<string>(); var named = new Dictionary<string, string>();
-        foreach (var (a, b) in Tsql.Items(st, j, st.Count))
-        {
-            int e = b; while (e > a && st[e - 1].Is("output", "out")) e--;
-            if (st[a].K == K.Var && a + 1 < e && st[a + 1].Op("="))
-                named[st[a].S.TrimStart('@').ToLowerInvariant()] = Tsql.Expr(st, a + 2, e, x => Var(x, vars));
-            else pos.Add(Tsql.Expr(st, a, e, x => Var(x, vars)));
-        }
-        if (!RunProc(st[j - 1].L, pos, named, o)) throw new Reported();
+        var pos = Tsql.Items(st, j, st.Count).Select(r => Tsql.Expr(st, r.a, r.b, x => Var(x, vars))).ToList();
+        if (!RunProc(st[j - 1].L, pos, [], o)) throw new Reported();
     }
 
-    /// <summary>Binds the arguments (PostgreSQL text) to the procedure's parameters and runs its statements.</summary>
+    /// <summary>Binds the arguments (PostgreSQL text), by name or else by position, to the procedure's
+    /// parameters and runs its statements.</summary>
     bool RunProc(string key, List<string> pos, Dictionary<string, string> named, TdsOut o)
     {
         if (!Procs.TryGetValue(key, out var p)) throw new SqlError($"Could not find stored procedure '{key}'.", 2812);
         var vars = new Dictionary<string, string>();
         for (int k = 0; k < p.Params.Count; k++)
         {
-            var (pn, type, def) = p.Params[k];
-            string val = named.TryGetValue(pn, out var x) ? x : k < pos.Count ? pos[k] : def
-                ?? throw new SqlError($"Procedure or function '{p.Name}' expects parameter '@{pn}', which was not supplied.", 201);
+            var (pn, type) = p.Params[k];
+            string val = named.TryGetValue(pn, out var x) ? x : k < pos.Count ? pos[k]
+                : throw new SqlError($"Procedure or function '{p.Name}' expects parameter '@{pn}', which was not supplied.", 201);
             vars[pn] = $"CAST({val} AS {type})";
         }
-        try
-        {
-            foreach (var st in p.Body)
-                if (!Exec(st, vars, o, DONEINPROC)) return false;
-        }
-        catch (ReturnSignal) { }
+        foreach (var st in p.Body)
+            if (!Exec(st, vars, o, DONEINPROC)) return false;
         return true;
     }
 
@@ -313,20 +242,13 @@ sealed class Session : IDisposable
     public static string Lit(object v)
     {
         var ci = CultureInfo.InvariantCulture;
-        static string Neg(string s) => s.StartsWith('-') ? "(" + s + ")" : s;
         return v switch
         {
-            null or DBNull => "NULL",
+            null => "NULL",
             bool b => b ? "true" : "false",
             string s => Tsql.Quote(s),
             DateTime d => $"'{d.ToString("yyyy-MM-dd HH:mm:ss.ffffff", ci)}'::timestamp",
-            DateTimeOffset d => $"'{d.ToString("yyyy-MM-dd HH:mm:ss.ffffffzzz", ci)}'::timestamptz",
-            TimeSpan t => $"'{t.ToString("hh\\:mm\\:ss\\.ffffff", ci)}'::time",
-            Guid g => $"'{g}'::uuid",
-            byte[] b => $"'\\x{Convert.ToHexString(b)}'::bytea",
-            double or float => double.IsFinite(Convert.ToDouble(v)) ? $"CAST({Neg(Convert.ToString(v, ci))} AS float8)" : "'NaN'::float8",
-            IFormattable f => Neg(f.ToString(null, ci)),
-            _ => Tsql.Quote(v.ToString())
+            _ => ((IFormattable)v).ToString(null, ci) is var n && n.StartsWith('-') ? "(" + n + ")" : n
         };
     }
 }

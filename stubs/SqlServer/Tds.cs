@@ -1,13 +1,13 @@
 // Stand-in for SQL Server: speaks TDS to the client and executes every statement on PostgreSQL.
-// Tds: the TDS 7.4 side (MS-TDS): packets, PRELOGIN, LOGIN7, SQL batch, RPC, transaction manager and
-// attention requests, and the tokens of the answers (COLMETADATA, ROW, DONE, ERROR, ENVCHANGE, ...).
+// Tds: the TDS 7.4 side (MS-TDS): packets, PRELOGIN, LOGIN7, SQL batch, RPC and transaction manager
+// requests, and the tokens of the answers (COLMETADATA, ROW, DONE, ERROR, ENVCHANGE, ...).
 using System.Numerics;
 using System.Net.Sockets;
 using System.Text;
 
 namespace SqlServerStandIn;
 
-enum CK { I4, I8, I2, Bit, Dec, F8, F4, DT2, Date, Time, Guid, Str, Bin }
+enum CK { I4, I8, Bit, Dec, DT2, Str }
 
 /// <summary>A result column: TDS type chosen from the PostgreSQL type.</summary>
 sealed class Col
@@ -16,9 +16,8 @@ sealed class Col
 
     public static CK Of(string pgType) => System.Text.RegularExpressions.Regex.Replace(pgType, @"\(.*?\)", "").Trim() switch
     {
-        "integer" => CK.I4, "bigint" => CK.I8, "smallint" => CK.I2, "boolean" => CK.Bit, "numeric" => CK.Dec,
-        "double precision" => CK.F8, "real" => CK.F4, "date" => CK.Date, "bytea" => CK.Bin, "uuid" => CK.Guid,
-        var n when n.StartsWith("timestamp") => CK.DT2, var n when n.StartsWith("time ") => CK.Time, _ => CK.Str
+        "integer" => CK.I4, "bigint" => CK.I8, "boolean" => CK.Bit, "numeric" => CK.Dec,
+        var n when n.StartsWith("timestamp") => CK.DT2, _ => CK.Str
     };
 }
 
@@ -71,7 +70,6 @@ sealed class TdsOut
         {
             var c = cols[i];
             if (c.Kind == CK.Str) c.Max = rows.Any(r => r[i] is string s && s.Length > 4000);
-            if (c.Kind == CK.Bin) c.Max = rows.Any(r => r[i] is byte[] b && b.Length > 8000);
             if (c.Kind == CK.Dec)
             {
                 int scale = 0, digits = 1;
@@ -93,17 +91,10 @@ sealed class TdsOut
             {
                 case CK.I4: B(0x26); B(4); break;
                 case CK.I8: B(0x26); B(8); break;
-                case CK.I2: B(0x26); B(2); break;
                 case CK.Bit: B(0x68); B(1); break;
-                case CK.F8: B(0x6D); B(8); break;
-                case CK.F4: B(0x6D); B(4); break;
                 case CK.Dec: B(0x6A); B(17); B(38); B(c.Scale); break;
                 case CK.DT2: B(0x2A); B(7); break;
-                case CK.Date: B(0x28); break;
-                case CK.Time: B(0x29); B(7); break;
-                case CK.Guid: B(0x24); B(16); break;
                 case CK.Str: B(0xE7); U16(c.Max ? 0xFFFF : 8000); Raw(Collation); break;
-                case CK.Bin: B(0xA5); U16(c.Max ? 0xFFFF : 8000); break;
             }
             BStr(c.Name);
         }
@@ -118,7 +109,7 @@ sealed class TdsOut
     {
         if (v == null)
         {
-            if (c.Kind is CK.Str or CK.Bin) { if (c.Max) I64(-1); else U16(0xFFFF); }
+            if (c.Kind is CK.Str) { if (c.Max) I64(-1); else U16(0xFFFF); }
             else B(0);
             return;
         }
@@ -126,10 +117,7 @@ sealed class TdsOut
         {
             case CK.I4: B(4); I32(Convert.ToInt32(v)); break;
             case CK.I8: B(8); I64(Convert.ToInt64(v)); break;
-            case CK.I2: B(2); U16(Convert.ToInt16(v)); break;
             case CK.Bit: B(1); B((bool)v ? 1 : 0); break;
-            case CK.F8: B(8); I64(BitConverter.DoubleToInt64Bits(Convert.ToDouble(v))); break;
-            case CK.F4: B(4); I32(BitConverter.SingleToInt32Bits(Convert.ToSingle(v))); break;
             case CK.Dec:
                 {
                     var d = Math.Round((decimal)v, c.Scale);
@@ -141,12 +129,9 @@ sealed class TdsOut
                     break;
                 }
             case CK.DT2: { var t = (DateTime)v; B(8); Time5(t.TimeOfDay.Ticks); Date3(t); break; }
-            case CK.Date: B(3); Date3((DateTime)v); break;
-            case CK.Time: B(5); Time5(((TimeSpan)v).Ticks); break;
-            case CK.Guid: B(16); Raw(((Guid)v).ToByteArray()); break;
-            case CK.Str or CK.Bin:
+            case CK.Str:
                 {
-                    var b = v as byte[] ?? Encoding.Unicode.GetBytes((string)v);
+                    var b = Encoding.Unicode.GetBytes((string)v);
                     if (!c.Max) { U16(b.Length); Raw(b); break; }
                     I64(b.Length);
                     if (b.Length > 0) { I32(b.Length); Raw(b); }
@@ -239,7 +224,6 @@ sealed class TdsConn(TcpClient client, Settings cfg)
             case 0x01: { int p = Headers(d); db.Batch(Encoding.Unicode.GetString(d, p, d.Length - p), o); break; }
             case 0x03: Rpc(d, o); break;
             case 0x0E: Tm(d, o); break;
-            case 0x06: o.Done(Session.DONE, 0x20, 0, 0); break; // attention: acknowledge
             default: o.Error(50000, 16, $"TDS message type {type} is not supported by the SQL Server stand-in."); o.Done(Session.DONE, 2, 0, 0); break;
         }
     }
@@ -283,11 +267,7 @@ sealed class TdsConn(TcpClient client, Settings cfg)
         {
             string name;
             int nl = BitConverter.ToUInt16(d, p); p += 2;
-            if (nl == 0xFFFF)
-            {
-                int id = BitConverter.ToUInt16(d, p); p += 2;
-                name = id == 10 ? "sp_executesql" : "sp_procid_" + id;
-            }
+            if (nl == 0xFFFF) { name = "sp_executesql"; p += 2; } // by ProcID: SqlClient's parameterized commands
             else { name = Encoding.Unicode.GetString(d, p, nl * 2); p += nl * 2; }
             p += 2; // option flags
             var pos = new List<object>(); var named = new List<(string, object)>();
@@ -307,40 +287,30 @@ sealed class TdsConn(TcpClient client, Settings cfg)
     void Tm(byte[] d, TdsOut o)
     {
         int p = Headers(d), req = BitConverter.ToUInt16(d, p);
-        p += 2;
-        bool BeginAgain() { if (p >= d.Length) return false; p += 1 + d[p] * 2; return p < d.Length && (d[p] & 1) != 0; }
         switch (req)
         {
             case 5: db.Begin(o); break;
-            case 7: db.Commit(o, true); if (BeginAgain()) db.Begin(o); break;
-            case 8: db.Rollback(o); if (BeginAgain()) db.Begin(o); break;
-            case 9: db.Pg("SAVEPOINT " + Tsql.Ident(Encoding.Unicode.GetString(d, p + 1, d[p] * 2))); break;
+            case 7: db.End(o, true); break;
+            case 8: db.End(o, false); break;
             default: o.Error(50000, 16, $"Transaction manager request {req} is not supported by the SQL Server stand-in."); o.Done(Session.DONE, 2, 0, 0); return;
         }
         o.Done(Session.DONE, 0, 0, 0);
     }
 
-    /// <summary>Reads one RPC parameter: TYPE_INFO and value, as a .NET value (null for NULL).</summary>
+    /// <summary>Reads one RPC parameter: TYPE_INFO and value, as a .NET value (null for NULL). The types SqlClient
+    /// sends for the project's int, bool, decimal, DateTime and string values.</summary>
     static object Read(byte[] d, ref int p)
     {
         byte t = d[p++];
         int U16(ref int q) { q += 2; return BitConverter.ToUInt16(d, q - 2); }
         switch (t)
         {
-            case 0x1F: return null;
-            case 0x30: return Fixed(0x26, d, ref p, 1);
-            case 0x34: return Fixed(0x26, d, ref p, 2);
-            case 0x38: return Fixed(0x26, d, ref p, 4);
-            case 0x7F: return Fixed(0x26, d, ref p, 8);
-            case 0x32: return Fixed(0x68, d, ref p, 1);
-            case 0x3B: return Fixed(0x6D, d, ref p, 4);
-            case 0x3E: return Fixed(0x6D, d, ref p, 8);
-            case 0x7A: return Fixed(0x6E, d, ref p, 4);
-            case 0x3C: return Fixed(0x6E, d, ref p, 8);
-            case 0x3A: return Fixed(0x6F, d, ref p, 4);
-            case 0x3D: return Fixed(0x6F, d, ref p, 8);
-            case 0x26 or 0x68 or 0x6D or 0x6E or 0x6F or 0x24: { p++; int n = d[p++]; return n == 0 ? null : Fixed(t, d, ref p, n); }
-            case 0x6A or 0x6C or 0x37 or 0x3F:
+            case 0x26 or 0x68: // INTN, BITN
+                {
+                    p++; int n = d[p++]; int at = p; p += n;
+                    return n == 0 ? null : t == 0x68 ? d[at] != 0 : BitConverter.ToInt32(d, at);
+                }
+            case 0x6C: // NUMERICN
                 {
                     p += 2; byte scale = d[p++]; int n = d[p++];
                     if (n == 0) return null;
@@ -350,37 +320,25 @@ sealed class TdsConn(TcpClient client, Settings cfg)
                     var w = new byte[16]; mag.ToByteArray(true).CopyTo(w, 0);
                     return new decimal(BitConverter.ToInt32(w, 0), BitConverter.ToInt32(w, 4), BitConverter.ToInt32(w, 8), neg, scale);
                 }
-            case 0x28: { int n = d[p++]; if (n == 0) return null; var v = Date(d, p); p += n; return v; }
-            case 0x29 or 0x2A or 0x2B:
+            case 0x2A: // DATETIME2N
                 {
                     byte scale = d[p++]; int n = d[p++];
                     if (n == 0) return null;
                     int tl = scale <= 2 ? 3 : scale <= 4 ? 4 : 5;
                     long units = 0; for (int k = tl - 1; k >= 0; k--) units = (units << 8) | d[p + k];
-                    long ticks = units * (long)Math.Pow(10, 7 - scale);
-                    int at = p; p += n;
-                    if (t == 0x29) return new TimeSpan(ticks);
-                    var dt = Date(d, at + tl).AddTicks(ticks);
-                    return t == 0x2A ? (object)dt : new DateTimeOffset(dt.AddMinutes(BitConverter.ToInt16(d, at + tl + 3)), TimeSpan.FromMinutes(BitConverter.ToInt16(d, at + tl + 3)));
+                    var dt = new DateTime(1, 1, 1).AddDays(d[p + tl] | (d[p + tl + 1] << 8) | (d[p + tl + 2] << 16)).AddTicks(units * (long)Math.Pow(10, 7 - scale));
+                    p += n;
+                    return dt;
                 }
-            case 0xA7 or 0xAF or 0xE7 or 0xEF or 0xA5 or 0xAD:
+            case 0xA7 or 0xE7: // BIGVARCHAR, NVARCHAR
                 {
                     int max = U16(ref p);
-                    if (t is not (0xA5 or 0xAD)) p += 5; // collation
+                    p += 5; // collation
                     byte[] b;
                     if (max == 0xFFFF) b = Plp(d, ref p);
                     else { int n = U16(ref p); if (n == 0xFFFF) return null; b = d[p..(p + n)]; p += n; }
-                    return b == null ? null : t is 0xA5 or 0xAD ? b : t is 0xE7 or 0xEF ? Encoding.Unicode.GetString(b) : Ansi.GetString(b);
+                    return b == null ? null : t == 0xE7 ? Encoding.Unicode.GetString(b) : Ansi.GetString(b);
                 }
-            case 0x23 or 0x63 or 0x22: // text, ntext, image
-                {
-                    p += 4; if (t != 0x22) p += 5;
-                    int n = BitConverter.ToInt32(d, p); p += 4;
-                    if (n == -1) return null;
-                    var b = d[p..(p + n)]; p += n;
-                    return t == 0x22 ? b : t == 0x63 ? Encoding.Unicode.GetString(b) : Ansi.GetString(b);
-                }
-            case 0xF1: { p++; var b = Plp(d, ref p); return b == null ? null : Encoding.Unicode.GetString(b); } // xml
             default: throw new SqlError($"Parameter type 0x{t:X2} is not supported by the SQL Server stand-in.");
         }
     }
@@ -393,25 +351,5 @@ sealed class TdsConn(TcpClient client, Settings cfg)
         for (int n; (n = BitConverter.ToInt32(d, p)) != 0; p += n) { p += 4; ms.Write(d, p, n); }
         p += 4;
         return ms.ToArray();
-    }
-
-    static DateTime Date(byte[] d, int p) => new DateTime(1, 1, 1).AddDays(d[p] | (d[p + 1] << 8) | (d[p + 2] << 16));
-
-    /// <summary>Values of the fixed-length families by their nullable type: int, bit, float, money, datetime, guid.</summary>
-    static object Fixed(byte t, byte[] d, ref int p, int n)
-    {
-        int at = p; p += n;
-        return (t, n) switch
-        {
-            (0x26, 1) => (int)d[at], (0x26, 2) => (int)BitConverter.ToInt16(d, at), (0x26, 4) => BitConverter.ToInt32(d, at),
-            (0x26, _) => BitConverter.ToInt64(d, at), (0x68, _) => d[at] != 0,
-            (0x6D, 4) => (double)BitConverter.ToSingle(d, at), (0x6D, _) => BitConverter.ToDouble(d, at),
-            (0x6E, 4) => BitConverter.ToInt32(d, at) / 10000m,
-            (0x6E, _) => (((long)BitConverter.ToInt32(d, at) << 32) | BitConverter.ToUInt32(d, at + 4)) / 10000m,
-            (0x6F, 4) => new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(d, at)).AddMinutes(BitConverter.ToUInt16(d, at + 2)),
-            (0x6F, _) => new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, at)).AddTicks((long)Math.Round(BitConverter.ToUInt32(d, at + 4) * (10_000_000 / 300.0))),
-            (0x24, _) => new Guid(d.AsSpan(at, 16)),
-            _ => throw new SqlError($"Parameter type 0x{t:X2} is not supported by the SQL Server stand-in.")
-        };
     }
 }

@@ -32,12 +32,8 @@ public static class Tsql
     static Tok R(string s) => new(K.Raw, s);
 
     static readonly HashSet<string> PgReserved = new("all analyse analyze and any array as asc asymmetric both case cast check collate column constraint create current_catalog current_date current_role current_time current_timestamp current_user default deferrable desc distinct do else end except false fetch for foreign from grant group having in initially intersect into lateral leading limit localtime localtimestamp not null offset on only or order placing primary references returning select session_user some symmetric table then to trailing true union unique user using variadic when where window with authorization binary collation concurrently cross current_schema freeze full ilike inner is isnull join left like natural notnull outer overlaps right similar tablesample verbose".Split(' '));
-    static readonly HashSet<string> Starters = new("select insert update delete with exec execute set declare create alter drop truncate begin commit rollback if print return use grant deny merge save raiserror while".Split(' '), StringComparer.OrdinalIgnoreCase);
-    static readonly Dictionary<string, string> Renames = new(StringComparer.OrdinalIgnoreCase)
-    { ["isnull"] = "coalesce", ["count"] = "tcount", ["count_big"] = "count", ["sum"] = "tsum", ["char"] = "chr", ["nchar"] = "chr", ["sysdatetime"] = "getdate", ["try_cast"] = "cast", ["try_convert"] = "convert" };
-    static readonly HashSet<string> ExprWords = new("select then else when and or not by distinct in on where set values return like ilike is between all exists case".Split(' '));
-    static readonly HashSet<string> Hints = new("nolock readuncommitted readcommitted updlock rowlock holdlock tablock tablockx paglock serializable readpast xlock index forceseek noexpand".Split(' '));
-    static readonly Dictionary<string, string> Styles = new() { ["101"] = "MM/DD/YYYY", ["102"] = "YYYY.MM.DD", ["103"] = "DD/MM/YYYY", ["104"] = "DD.MM.YYYY", ["105"] = "DD-MM-YYYY", ["108"] = "HH24:MI:SS", ["110"] = "MM-DD-YYYY", ["111"] = "YYYY/MM/DD", ["112"] = "YYYYMMDD", ["120"] = "YYYY-MM-DD HH24:MI:SS", ["121"] = "YYYY-MM-DD HH24:MI:SS.MS", ["126"] = "YYYY-MM-DD\"T\"HH24:MI:SS.MS", ["23"] = "YYYY-MM-DD", ["3"] = "DD/MM/YY" };
+    static readonly HashSet<string> Starters = new("select insert update delete with exec create".Split(' '), StringComparer.OrdinalIgnoreCase);
+    static readonly Dictionary<string, string> Renames = new(StringComparer.OrdinalIgnoreCase) { ["count"] = "tcount", ["char"] = "chr" };
 
     // ---------------------------------------------------------------- tokenizer
     public static List<Tok> Lex(string s)
@@ -48,17 +44,6 @@ public static class Tsql
             char c = s[i], d = i + 1 < n ? s[i + 1] : '\0';
             if (char.IsWhiteSpace(c)) { i++; continue; }
             if (c == '-' && d == '-') { while (i < n && s[i] != '\n') i++; continue; }
-            if (c == '/' && d == '*')
-            {
-                int depth = 0;
-                do
-                {
-                    if (s[i] == '/' && i + 1 < n && s[i + 1] == '*') { depth++; i += 2; }
-                    else if (s[i] == '*' && i + 1 < n && s[i + 1] == '/') { depth--; i += 2; }
-                    else i++;
-                } while (depth > 0 && i < n);
-                continue;
-            }
             if ((c == 'N' || c == 'n') && d == '\'') { i++; c = '\''; }
             if (c is '\'' or '[' or '"')
             {
@@ -70,25 +55,18 @@ public static class Tsql
                 }
                 r.Add(new Tok(c == '\'' ? K.Str : K.Ident, sb.ToString())); continue;
             }
-            if (c == '0' && d is 'x' or 'X')
-            {
-                int j = i + 2; while (j < n && Uri.IsHexDigit(s[j])) j++;
-                r.Add(R("'\\x" + s[(i + 2)..j] + "'::bytea")); i = j; continue;
-            }
             if (char.IsDigit(c) || (c == '.' && char.IsDigit(d)))
             {
                 int j = i; while (j < n && (char.IsDigit(s[j]) || s[j] == '.')) j++;
-                if (j + 1 < n && s[j] is 'e' or 'E' && (char.IsDigit(s[j + 1]) || (s[j + 1] is '+' or '-' && j + 2 < n && char.IsDigit(s[j + 2]))))
-                { j += 2; while (j < n && char.IsDigit(s[j])) j++; }
                 r.Add(new Tok(K.Num, s[i..j])); i = j; continue;
             }
-            if (c == '@' || c == '_' || c == '#' || char.IsLetter(c))
+            if (c == '@' || c == '_' || char.IsLetter(c))
             {
-                int j = i + 1; while (j < n && (char.IsLetterOrDigit(s[j]) || s[j] is '_' or '$' or '#' or '@')) j++;
+                int j = i + 1; while (j < n && (char.IsLetterOrDigit(s[j]) || s[j] is '_' or '@')) j++;
                 r.Add(new Tok(c == '@' ? K.Var : K.Word, s[i..j])); i = j; continue;
             }
             string two = i + 1 < n ? s.Substring(i, 2) : "";
-            if (two is ">=" or "<=" or "<>" or "!=" or "!<" or "!>" or "::" or "||") { r.Add(O(two)); i += 2; continue; }
+            if (two is ">=" or "<=" or "<>") { r.Add(O(two)); i += 2; continue; }
             r.Add(O(c.ToString())); i++;
         }
         return r;
@@ -96,13 +74,13 @@ public static class Tsql
 
     // ---------------------------------------------------------------- statement splitter
     /// <summary>Splits a batch into statements: at ';', at a statement keyword on paren depth 0 that cannot
-    /// continue the current statement, and around block BEGIN/END (dropped). CREATE VIEW/PROC/FUNCTION
-    /// takes the rest of the batch.</summary>
+    /// continue the current statement, and around block BEGIN/END (dropped). CREATE VIEW/PROC takes the
+    /// rest of the batch.</summary>
     public static List<List<Tok>> Split(List<Tok> t)
     {
         var res = new List<List<Tok>>(); var cur = new List<Tok>();
-        int depth = 0, cases = 0; bool whole = false, cte = false, needBody = false, sawSet = false; string main = "";
-        void Flush() { if (cur.Count > 0) res.Add(cur); cur = new(); cte = needBody = sawSet = false; }
+        int depth = 0, cases = 0; bool whole = false, cte = false, needBody = false;
+        void Flush() { if (cur.Count > 0) res.Add(cur); cur = new(); cte = needBody = false; }
         bool Continues(Tok k, int i)
         {
             var prev = cur[^1];
@@ -112,15 +90,9 @@ public static class Tsql
                     if (prev.Is("union", "all", "except", "intersect")) return true;
                     if (needBody || cte) { needBody = cte = false; return true; }
                     return false;
-                case "insert": case "update": case "delete": case "merge":
-                    if (prev.Is("on")) return true;
-                    if (cte) { cte = false; main = k.L; needBody = main == "insert"; return true; }
+                case "insert": case "update": case "delete":
+                    if (cte) { cte = false; needBody = k.Is("insert"); return true; }
                     return false;
-                case "set":
-                    if (main == "update" && !sawSet) { sawSet = true; return true; }
-                    return prev.Is("delete", "update");
-                case "with": return !(i + 2 < t.Count && t[i + 1].IsName && (t[i + 2].Is("as") || t[i + 2].Op("(")));
-                case "drop": case "alter": return main == "alter" && i + 1 < t.Count && t[i + 1].Is("column", "constraint");
                 default: return false;
             }
         }
@@ -131,12 +103,7 @@ public static class Tsql
             if (depth == 0)
             {
                 if (k.Op(";")) { Flush(); continue; }
-                bool tran = i + 1 < t.Count && t[i + 1].Is("tran", "transaction");
-                if ((k.Is("end") && cases == 0) || (k.Is("begin") && !tran))
-                {
-                    Flush(); if (i + 1 < t.Count && t[i + 1].Is("try", "catch")) i++;
-                    continue;
-                }
+                if ((k.Is("end") && cases == 0) || k.Is("begin")) { Flush(); continue; }
                 if (k.K == K.Word && Starters.Contains(k.S) && cur.Count > 0 && !Continues(k, i)) Flush();
                 if (k.Is("values")) needBody = false;
             }
@@ -144,8 +111,8 @@ public static class Tsql
             else if (k.Op(")")) depth--;
             else if (k.Is("case")) cases++;
             else if (k.Is("end") && cases > 0) cases--;
-            if (cur.Count == 0) { main = k.L; cte = main == "with"; needBody = main == "insert"; }
-            else if (cur.Count <= 3 && cur[0].Is("create", "alter") && k.Is("view", "proc", "procedure", "function", "trigger")) whole = true;
+            if (cur.Count == 0) { cte = k.Is("with"); needBody = k.Is("insert"); }
+            else if (cur.Count == 1 && cur[0].Is("create") && k.Is("view", "proc", "procedure")) whole = true;
             cur.Add(k);
         }
         Flush();
@@ -201,7 +168,8 @@ public static class Tsql
 
     static string Text(Tok k) => k.K switch { K.Ident => Ident(k.S), K.Str => Quote(k.S), _ => k.S };
 
-    /// <summary>Maps the T-SQL type at t[i] (with its "(args)") to a PostgreSQL type; leaves i on its last token.</summary>
+    /// <summary>Maps the T-SQL type at t[i] (with its "(args)") to a PostgreSQL type; leaves i on its last token.
+    /// The types of the schema script's columns and of the casts in the project's SQL and EF6's.</summary>
     public static string MapType(List<Tok> t, ref int i)
     {
         string n = t[i].L, a = null;
@@ -213,21 +181,13 @@ public static class Tsql
         }
         return n switch
         {
-            "int" or "integer" => "integer", "bigint" => "bigint", "smallint" or "tinyint" => "smallint", "bit" => "boolean",
-            "decimal" or "numeric" or "dec" => a == null ? "numeric(18,0)" : $"numeric({a})",
-            "money" => "numeric(19,4)", "smallmoney" => "numeric(10,4)",
-            "float" => a != null && int.TryParse(a, out var p) && p <= 24 ? "real" : "float8", "real" => "real",
+            "int" => "integer", "bit" => "boolean",
+            "decimal" or "numeric" => a == null ? "numeric(18,0)" : $"numeric({a})",
             "varchar" or "nvarchar" => a == null ? "varchar" : a == "max" ? "text" : $"varchar({a})",
-            "char" or "nchar" => a == null ? "char(1)" : $"char({a})",
-            "text" or "ntext" or "xml" or "sql_variant" or "sysname" or "hierarchyid" => "text",
-            "datetime" or "datetime2" or "smalldatetime" => "timestamp", "date" => "date", "time" => "time",
-            "datetimeoffset" => "timestamptz", "uniqueidentifier" => "uuid",
-            "binary" or "varbinary" or "image" or "rowversion" or "timestamp" => "bytea",
+            "datetime" or "datetime2" => "timestamp",
             _ => Text(t[i]) + (a == null ? "" : $"({a})")
         };
     }
-
-    static bool IsTypePosition(List<Tok> o) => o.Count > 0 && (o[^1].Is("as") || (o[^1].IsName && !ExprWords.Contains(o[^1].L)));
 
     // ---------------------------------------------------------------- translation
     /// <summary>Translates one statement. vars renders @x / @@x as PostgreSQL text. names receives the
@@ -255,7 +215,7 @@ public static class Tsql
         }
     }
 
-    /// <summary>Local rewrites: dbo. prefixes, variables, function renames, LIKE, date units, CONVERT, table hints.</summary>
+    /// <summary>Local rewrites: dbo. prefixes, variables, function renames, LIKE, CONVERT.</summary>
     static List<Tok> Prep(List<Tok> s, int a, int b, Func<string, string> vars)
     {
         var o = new List<Tok>();
@@ -263,38 +223,26 @@ public static class Tsql
         {
             var k = s[i];
             Tok Nx(int d = 1) => i + d < b ? s[i + d] : End;
-            if (k.IsName && Nx().Op(".") && (k.L == "dbo" || (Nx(2).IsName && Nx(2).L == "dbo" && Nx(3).Op(".")))) { i += k.L == "dbo" ? 1 : 3; continue; }
+            if (k.IsName && k.L == "dbo" && Nx().Op(".")) { i++; continue; }
             if (k.K == K.Var) { o.Add(R(vars(k.S))); continue; }
-            if (k.K == K.Str && o.Count > 0 && o[^1].Is("as")) { o.Add(new Tok(K.Ident, k.S)); continue; }
-            if (k.Op("(") && Nx().K == K.Word && Hints.Contains(Nx().L) && o.Count > 0 && o[^1].IsName && !o[^1].Is("in", "exists"))
-            { i = CloseOf(s, i, b); continue; }
             if (k.K != K.Word) { o.Add(k); continue; }
             string l = k.L; bool call = Nx().Op("(");
-            if (l == "with" && call && Nx(2).K == K.Word && Hints.Contains(Nx(2).L)) { i = CloseOf(s, i + 1, b); continue; }
-            if (l == "current_timestamp") { o.Add(R("getdate()")); continue; }
             if (l == "like") { o.Add(W("ILIKE")); continue; }
             if (!call) { o.Add(k); continue; }
-            if (l is "convert" or "try_convert")
-            {
+            if (l == "convert")
+            {   // EF6's convert(datetime2, '...', 121) of a date constant: the style is ISO, a plain cast reads it
                 int close = CloseOf(s, i + 1, b); var args = Items(s, i + 2, close);
-                var type = s.GetRange(args[0].a, args[0].b - args[0].a);
-                var expr = Prep(s, args[1].a, args[1].b, vars);
-                string tn = type[0].L, style = args.Count > 2 ? Emit(Prep(s, args[2].a, args[2].b, vars)).Trim() : null;
-                if (style != null && Styles.TryGetValue(style, out var fmt) && tn is "varchar" or "nvarchar" or "char" or "nchar")
-                    o.AddRange([W("to_char"), O("("), .. expr, O(","), new Tok(K.Str, fmt), O(")")]);
-                else if (style is "101" or "102" or "103" or "104" or "105" or "110" or "111" or "3" && Styles.TryGetValue(style, out fmt) && tn.Contains("date"))
-                    o.AddRange([W("CAST"), O("("), W("to_timestamp"), O("("), .. expr, O(","), new Tok(K.Str, fmt), O(")"), W("AS"), .. type, O(")")]);
-                else o.AddRange([W("CAST"), O("("), .. expr, W("AS"), .. type, O(")")]);
+                o.AddRange([W("CAST"), O("("), .. Prep(s, args[1].a, args[1].b, vars), W("AS"), .. s.GetRange(args[0].a, args[0].b - args[0].a), O(")")]);
                 i = close; continue;
             }
-            if (Renames.TryGetValue(l, out var nn) && !(l is "char" or "nchar" && IsTypePosition(o))) { o.Add(W(nn)); continue; }
+            if (Renames.TryGetValue(l, out var nn)) { o.Add(W(nn)); continue; }
             o.Add(k);
         }
         return o;
     }
 
-    /// <summary>Statement level rewrites: INSERT INTO, DELETE FROM, UPDATE/DELETE joined through FROM,
-    /// WITH RECURSIVE, CREATE/ALTER TABLE and VIEW, DROP IF EXISTS.</summary>
+    /// <summary>Statement level rewrites: INSERT INTO, DELETE FROM, UPDATE joined through FROM,
+    /// WITH RECURSIVE, CREATE TABLE.</summary>
     static List<Tok> Restructure(List<Tok> t)
     {
         if (t.Count < 2) return t;
@@ -302,17 +250,8 @@ public static class Tsql
         if (h == "insert" && !t[1].Is("into")) t.Insert(1, W("INTO"));
         else if (h == "with" && !t[1].Is("recursive")) t.Insert(1, W("RECURSIVE"));
         else if (h == "update") return Update(t);
-        else if (h == "delete") return Delete(t);
-        else if (h is "create" or "alter" && (t[1].Is("table", "index", "unique", "clustered", "nonclustered"))) return Ddl(t);
-        else if (h is "create" or "alter" && (t[1].Is("view") || (t.Count > 3 && t[1].Is("or") && t[3].Is("view"))))
-        {
-            int v = t[1].Is("view") ? 1 : 3;
-            t.RemoveRange(0, v);
-            t.InsertRange(0, [W("CREATE"), W("OR"), W("REPLACE")]);
-            int w = Find(t, 3, t.Count, "with", "as");
-            if (w > 0 && t[w].Is("with")) t.RemoveRange(w, Find(t, w, t.Count, "as") - w);
-        }
-        else if (h == "drop" && t.Count > 2 && !t[2].Is("if")) t.InsertRange(2, [W("IF"), W("EXISTS")]);
+        else if (h == "delete" && !t[1].Is("from")) t.Insert(1, W("FROM"));
+        else if (h == "create" && t[1].Is("table")) return Ddl(t);
         return t;
     }
 
@@ -339,84 +278,36 @@ public static class Tsql
     {
         int set = Find(t, 1, t.Count, "set"); if (set < 0) return t;
         int from = Find(t, set + 1, t.Count, "from"), where = Find(t, from > 0 ? from + 1 : set + 1, t.Count, "where");
-        int setEnd = from > 0 ? from : where > 0 ? where : t.Count;
-        var list = new List<Tok>();
-        foreach (var (a, b) in Items(t, set + 1, setEnd))
-        {
-            int s = a; while (s + 2 < b && t[s].IsName && t[s + 1].Op(".") && t[s + 2].IsName) s += 2;
-            if (list.Count > 0) list.Add(O(","));
-            list.AddRange(t.GetRange(s, b - s));
-        }
-        var target = t[set - 1];
-        var fr = from > 0 ? FromRef(t, from + 1, where > 0 ? where : t.Count, target.L) : null;
-        if (fr == null) return [.. t.GetRange(0, set + 1), .. list, .. t.GetRange(setEnd, t.Count - setEnd)];
-        return [W("UPDATE"), .. fr.Value.table, W("AS"), W("tsql_u"), W("SET"), .. list, .. Joined(t, from, where, fr.Value.refTok)];
-    }
-
-    /// <summary>FROM list .. WHERE tsql_u.ctid = ref.ctid [AND (original where)].</summary>
-    static List<Tok> Joined(List<Tok> t, int from, int where, Tok refTok, string fromWord = "FROM")
-    {
-        var r = new List<Tok> { W(fromWord) };
+        var fr = from > 0 ? FromRef(t, from + 1, where > 0 ? where : t.Count, t[set - 1].L) : null;
+        if (fr == null) return t;
+        // UPDATE target AS tsql_u SET .. FROM list .. WHERE tsql_u.ctid = ref.ctid [AND (original where)]
+        List<Tok> r = [W("UPDATE"), .. fr.Value.table, W("AS"), W("tsql_u"), .. t.GetRange(set, from - set + 1)];
         r.AddRange(t.GetRange(from + 1, (where > 0 ? where : t.Count) - from - 1));
-        r.AddRange([W("WHERE"), R("tsql_u.ctid"), O("="), refTok, O("."), W("ctid")]);
+        r.AddRange([W("WHERE"), R("tsql_u.ctid"), O("="), fr.Value.refTok, O("."), W("ctid")]);
         if (where > 0) r.AddRange([W("AND"), O("("), .. t.GetRange(where + 1, t.Count - where - 1), O(")")]);
         return r;
     }
 
-    static List<Tok> Delete(List<Tok> t)
-    {
-        int p = t[1].Is("from") ? 2 : 1;
-        int where = Find(t, p, t.Count, "where"), from = Find(t, p, where > 0 ? where : t.Count, "from");
-        if (from < 0) return [W("DELETE"), W("FROM"), .. t.GetRange(p, t.Count - p)];
-        var fr = FromRef(t, from + 1, where > 0 ? where : t.Count, t[from - 1].L);
-        if (fr == null) return [W("DELETE"), W("FROM"), .. t.GetRange(p, from - p), W("USING"), .. t.GetRange(from + 1, t.Count - from - 1)];
-        return [W("DELETE"), W("FROM"), .. fr.Value.table, W("AS"), W("tsql_u"), .. Joined(t, from, where, fr.Value.refTok, "USING")];
-    }
-
-    /// <summary>CREATE/ALTER TABLE and CREATE INDEX: column types, IDENTITY, and SQL Server only options dropped.</summary>
+    /// <summary>CREATE TABLE: column types and IDENTITY.</summary>
     static List<Tok> Ddl(List<Tok> t)
     {
-        var o = new List<Tok>(); bool table = t[1].Is("table"); int depth = 0;
+        var o = new List<Tok>(); int depth = 0;
         for (int i = 0; i < t.Count; i++)
         {
-            var k = t[i]; Tok Nx(int d = 1) => i + d < t.Count ? t[i + d] : End;
+            var k = t[i];
             if (k.Op("(")) depth++; else if (k.Op(")")) depth--;
-            if (k.Is("clustered", "nonclustered", "rowguidcol")) continue;
-            if (k.Is("not") && Nx().Is("for") && Nx(2).Is("replication")) { i += 2; continue; }
-            if (k.Is("with") && (Nx().Op("(") || Nx().Is("check", "nocheck"))) { i = Nx().Op("(") ? CloseOf(t, i + 1) : i + 1; continue; }
-            if (k.Is("on") && Nx().IsName && Nx().L == "primary" && !Nx(2).Is("key")) { i++; continue; }
-            if (k.Is("textimage_on", "collate")) { i++; continue; }
-            if (table && k.Is("asc", "desc")) continue;
             if (k.Is("identity"))
             {
                 o.AddRange([W("GENERATED"), W("BY"), W("DEFAULT"), W("AS"), W("IDENTITY")]);
-                if (Nx().Op("(") && Nx(2).K == K.Num && Nx(3).Op(",") && Nx(4).K == K.Num)
-                    o.Add(R($"(START WITH {Nx(2).S} INCREMENT BY {Nx(4).S})"));
-                if (Nx().Op("(")) i = CloseOf(t, i + 1);
+                i = CloseOf(t, i + 1);
                 continue;
-            }
-            bool colStart = table && k.IsName && Nx().IsName && !k.Is("constraint", "primary", "foreign", "unique", "check", "index", "key", "references", "default", "on", "not", "null")
-                && ((depth == 1 && o.Count > 0 && (o[^1].Op("(") || o[^1].Op(","))) || (o.Count > 0 && o[^1].Is("add") && depth == 0));
-            if (colStart)
-            {
-                o.Add(k); i++;
-                o.Add(R(MapType(t, ref i)));
-                continue;
-            }
-            if (table && k.Is("alter") && Nx().Is("column") && Nx(2).IsName)
-            {
-                int j = i + 3; o.AddRange([k, Nx(), Nx(2), W("TYPE"), R(MapType(t, ref j))]); i = j; continue;
-            }
-            if (table && k.Is("add") && Nx().Is("constraint") && Nx(3).Is("default"))
-            {   // ADD CONSTRAINT df DEFAULT (x) FOR col -> ALTER COLUMN col SET DEFAULT (x)
-                int f = Find(t, i + 4, t.Count, "for");
-                if (f > 0)
-                {
-                    o.AddRange([W("ALTER"), W("COLUMN"), t[f + 1], W("SET"), W("DEFAULT"), .. t.GetRange(i + 4, f - i - 4)]);
-                    i = f + 1; continue;
-                }
             }
             o.Add(k);
+            if (depth == 1 && k.IsName && (t[i - 1].Op("(") || t[i - 1].Op(",")))
+            {
+                i++;
+                o.Add(R(MapType(t, ref i)));
+            }
         }
         return o;
     }
@@ -432,8 +323,7 @@ public static class Tsql
         for (int i = 0; i < t.Count; i++)
         {
             var k = t[i]; var f = st.Peek();
-            if (f.Order && (k.Op(",") || k.Is("offset", "limit", "for", "option", "union", "except", "intersect", "rows", "range"))) EndItem(f, k.Op(","));
-            if (k.Is("option") && i + 1 < t.Count && t[i + 1].Op("(") && st.Count == 1) { i = CloseOf(t, i + 1); continue; }
+            if (f.Order && k.Op(",")) EndItem(f, true);
             if (k.Op("("))
             {
                 st.Push(new Frame { Fn = i > 0 && t[i - 1].K == K.Word ? t[i - 1].L : "" });
@@ -447,8 +337,6 @@ public static class Tsql
                 string lim;
                 if (t[i].Op("(")) { int c = CloseOf(t, i); lim = Emit(t.GetRange(i, c - i + 1)); i = c; }
                 else lim = Text(t[i]);
-                if (i + 1 < t.Count && t[i + 1].Is("percent")) { i++; lim = null; }
-                if (i + 2 < t.Count && t[i + 1].Is("with") && t[i + 2].Is("ties")) i += 2;
                 f.Limit = lim; continue;
             }
             if (k.Is("order") && i + 1 < t.Count && t[i + 1].Is("by")) { sb.Append(" ORDER BY"); i++; f.Order = true; f.Desc = false; continue; }
