@@ -5,9 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Configuration;
 using System.Data;
-using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
 using DevExpress.DataAccess.ConnectionParameters;
@@ -56,6 +54,10 @@ namespace DevExpress.DataAccess.Sql
         }
     }
 
+    /// <summary>
+    /// Connects with Connection.ConnectionString, which every report sets before it fills; the
+    /// designer's ConnectionName and ConnectionParameters are kept but not used.
+    /// </summary>
     public class SqlDataSource : Component
     {
         public SqlDataSource() { }
@@ -81,7 +83,7 @@ namespace DevExpress.DataAccess.Sql
         void Run(bool rows)
         {
             var tables = new List<DataTable>();
-            using (var connection = new SqlConnection(EffectiveConnectionString()))
+            using (var connection = new SqlConnection(Connection.ConnectionString))
             {
                 connection.Open();
                 foreach (CustomSqlQuery query in Queries.OfType<CustomSqlQuery>())
@@ -102,24 +104,6 @@ namespace DevExpress.DataAccess.Sql
             Result.Clear();
             foreach (DataTable table in tables) Result[table.TableName] = table;
             Filled = rows;
-        }
-
-        /// <summary>
-        /// Connection.ConnectionString when set; otherwise the calling program's .config entry named
-        /// ConnectionName, else its "Conexao" entry; last the designer's CustomStringConnectionParameters.
-        /// The designer's "XpoProvider" key, which SqlClient does not know, is dropped.
-        /// </summary>
-        internal string EffectiveConnectionString()
-        {
-            string text = Connection.ConnectionString;
-            if (string.IsNullOrEmpty(text))
-                text = (ConfigurationManager.ConnectionStrings[ConnectionName ?? ""]
-                        ?? ConfigurationManager.ConnectionStrings["Conexao"])?.ConnectionString;
-            if (string.IsNullOrEmpty(text))
-                text = (ConnectionParameters as CustomStringConnectionParameters)?.ConnectionString;
-            if (string.IsNullOrEmpty(text)) return text;
-            var builder = new DbConnectionStringBuilder { ConnectionString = text };
-            return builder.Remove("XpoProvider") ? builder.ConnectionString : text;
         }
     }
 }
