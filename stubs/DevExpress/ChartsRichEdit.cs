@@ -34,10 +34,10 @@ namespace DevExpress.XtraCharts
 
     public class XYDiagramPane
     {
-        public DefaultBoolean EnableAxisXScrolling { get; set; } = DefaultBoolean.Default;
-        public DefaultBoolean EnableAxisXZooming { get; set; } = DefaultBoolean.Default;
-        public DefaultBoolean EnableAxisYScrolling { get; set; } = DefaultBoolean.Default;
-        public DefaultBoolean EnableAxisYZooming { get; set; } = DefaultBoolean.Default;
+        public DefaultBoolean EnableAxisXScrolling { get; set; }
+        public DefaultBoolean EnableAxisXZooming { get; set; }
+        public DefaultBoolean EnableAxisYScrolling { get; set; }
+        public DefaultBoolean EnableAxisYZooming { get; set; }
     }
 
     public class Legend : ChartElement
@@ -45,7 +45,7 @@ namespace DevExpress.XtraCharts
         public int LegendID { get; set; }
         public string Name { get; set; }
         public bool TextVisible { get; set; } = true;
-        public DefaultBoolean Visibility { get; set; } = DefaultBoolean.Default;
+        public DefaultBoolean Visibility { get; set; }
     }
 
     public class Series : ChartElement
@@ -56,7 +56,7 @@ namespace DevExpress.XtraCharts
         public string ArgumentDataMember { get; set; }
         public string ValueDataMembersSerializable { get; set; }
         public string LegendName { get; set; }
-        public DefaultBoolean LabelsVisibility { get; set; } = DefaultBoolean.Default;
+        public DefaultBoolean LabelsVisibility { get; set; }
     }
 }
 

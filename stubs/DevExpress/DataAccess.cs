@@ -60,7 +60,6 @@ namespace DevExpress.DataAccess.Sql
     /// </summary>
     public class SqlDataSource : Component
     {
-        public SqlDataSource() { }
         public SqlDataSource(IContainer container) { container?.Add(this); }
 
         public string Name { get; set; }

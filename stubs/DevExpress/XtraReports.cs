@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress reporting library, which no registry here serves. Plain: properties
 // keep their values, collections keep their items, nothing renders. Only the members the project's
-// reports call. Namespaces DevExpress.XtraReports.UI, .UI.CrossTab and .Parameters.
+// reports call. Namespaces DevExpress.XtraReports.UI, .UI.CrossTab and .Parameters. The bindings
+// and group fields, which no report reads back, drop their constructors' arguments.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -18,11 +19,11 @@ namespace DevExpress.XtraReports.UI
 {
     public delegate void BeforePrintEventHandler(object sender, CancelEventArgs e);
 
-    public enum SummaryFunc { Sum, Count, Avg, Min, Max }
-    public enum SummaryRunning { None, Group, Page, Report }
-    public enum XRColumnSortOrder { None, Ascending, Descending }
-    public enum MultiColumnMode { None, UseColumnCount, UseColumnWidth }
-    public enum VerticalAnchorStyles { None, Top, Bottom, Both }
+    public enum SummaryFunc { Count }
+    public enum SummaryRunning { Group, Report }
+    public enum XRColumnSortOrder { Ascending }
+    public enum MultiColumnMode { UseColumnWidth }
+    public enum VerticalAnchorStyles { Both }
 
     public class StylePriority
     {
@@ -36,20 +37,12 @@ namespace DevExpress.XtraReports.UI
 
     public class XRBinding
     {
-        public XRBinding(string propertyName, object dataSource, string dataMember)
-        { PropertyName = propertyName; DataSource = dataSource; DataMember = dataMember; }
-        public string PropertyName { get; }
-        public object DataSource { get; }
-        public string DataMember { get; }
+        public XRBinding(string propertyName, object dataSource, string dataMember) { }
     }
 
     public class ExpressionBinding
     {
-        public ExpressionBinding(string eventName, string propertyName, string expression)
-        { EventName = eventName; PropertyName = propertyName; Expression = expression; }
-        public string EventName { get; }
-        public string PropertyName { get; }
-        public string Expression { get; }
+        public ExpressionBinding(string eventName, string propertyName, string expression) { }
     }
 
     public class XRSummary
@@ -61,9 +54,7 @@ namespace DevExpress.XtraReports.UI
 
     public class GroupField
     {
-        public GroupField(string fieldName, XRColumnSortOrder sortOrder) { FieldName = fieldName; SortOrder = sortOrder; }
-        public string FieldName { get; }
-        public XRColumnSortOrder SortOrder { get; }
+        public GroupField(string fieldName, XRColumnSortOrder sortOrder) { }
     }
 
     public class MultiColumn
@@ -256,18 +247,9 @@ namespace DevExpress.XtraReports.UI
 
         DataTable GetTable(bool fill)
         {
-            switch (DataSource)
-            {
-                case SqlDataSource sql:
-                    if (fill && !sql.Filled) sql.Fill();
-                    return string.IsNullOrEmpty(DataMember) ? sql.Result.Values.FirstOrDefault() : sql.Result[DataMember];
-                case DataSet set:
-                    return string.IsNullOrEmpty(DataMember) ? set.Tables.Cast<DataTable>().FirstOrDefault() : set.Tables[DataMember];
-                case DataTable table:
-                    return table;
-                default:
-                    return null;
-            }
+            if (!(DataSource is SqlDataSource sql)) return null;
+            if (fill && !sql.Filled) sql.Fill();
+            return string.IsNullOrEmpty(DataMember) ? sql.Result.Values.FirstOrDefault() : sql.Result[DataMember];
         }
     }
 }
