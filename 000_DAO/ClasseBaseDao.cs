@@ -6,19 +6,14 @@ using System.Linq.Dynamic.Core;
 namespace DAO
 {
     /// <summary>
-    /// Generic data access for one entity class; str, when not empty, is the connection string
-    /// used instead of Conexao's.
+    /// Generic data access for one entity class, on Conexao's connection string. The str
+    /// parameters stay for the callers, which pass "" or nothing.
     /// </summary>
     public class ClasseBaseDao<T> where T : class
     {
-        private static WeldaraEntities Contexto(string str)
+        private static void Gravar(T obj, EntityState estado)
         {
-            return str == "" ? new WeldaraEntities() : new WeldaraEntities(str);
-        }
-
-        private static void Gravar(T obj, EntityState estado, string str)
-        {
-            using (WeldaraEntities db = Contexto(str))
+            using (WeldaraEntities db = new WeldaraEntities())
             {
                 db.Entry(obj).State = estado;
                 db.SaveChanges();
@@ -28,17 +23,17 @@ namespace DAO
 
         public void Inserir(T obj, string str = "")
         {
-            Gravar(obj, EntityState.Added, str);
+            Gravar(obj, EntityState.Added);
         }
 
         public void Atualizar(T obj, string str = "")
         {
-            Gravar(obj, EntityState.Modified, str);
+            Gravar(obj, EntityState.Modified);
         }
 
         public void Excluir(T obj, string str = "")
         {
-            Gravar(obj, EntityState.Deleted, str);
+            Gravar(obj, EntityState.Deleted);
         }
 
         public T GetByID(string keyName, int id)
@@ -59,7 +54,7 @@ namespace DAO
 
         public List<T> GetAllByEmpresa(int IdEmpresa, string str = "")
         {
-            using (WeldaraEntities db = Contexto(str))
+            using (WeldaraEntities db = new WeldaraEntities())
             {
                 return db.Set<T>().AsNoTracking().Where("IDEMPRESA == @0", IdEmpresa).ToList();
             }
@@ -67,7 +62,7 @@ namespace DAO
 
         public List<T> GetByQuery(string filtros, List<object> valores, string ordem, string str = "")
         {
-            using (WeldaraEntities db = Contexto(str))
+            using (WeldaraEntities db = new WeldaraEntities())
             {
                 return db.Set<T>().AsNoTracking().Where(filtros, valores.ToArray()).OrderBy(ordem).ToList();
             }

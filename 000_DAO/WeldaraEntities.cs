@@ -29,9 +29,7 @@ namespace DAO
             Database.SetInitializer<WeldaraEntities>(null);
         }
 
-        public WeldaraEntities() : this(Conexao.GetStringConexao()) { }
-
-        public WeldaraEntities(string strConexao) : base(strConexao)
+        public WeldaraEntities() : base(Conexao.GetStringConexao())
         {
             Configuration.ProxyCreationEnabled = false;
         }
