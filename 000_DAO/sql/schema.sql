@@ -420,8 +420,6 @@ GO
 
 CREATE TABLE dbo.CLICC (
     IDCLICC int IDENTITY(1,1) PRIMARY KEY,
-    IDEMPRESA int,
-    IDCLIENTE int,
     DESCRICAO varchar(100)
 );
 GO
