@@ -21,7 +21,6 @@ namespace DAO
         public int? Marca { get; set; }
         public int? IDESTADO { get; set; }
         public string DescTipo { get; set; }
-        public string DescMarca { get; set; }
         public string DescEquipe { get; set; }
     }
 }

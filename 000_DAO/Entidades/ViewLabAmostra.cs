@@ -22,6 +22,5 @@ namespace DAO
         public int? CODPROTOCOLO { get; set; }
         public int? IDCLIENTE { get; set; }
         public string DescGrupo { get; set; }
-        public string DescCultura { get; set; }
     }
 }

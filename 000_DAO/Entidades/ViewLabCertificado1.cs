@@ -14,7 +14,6 @@ namespace DAO
         public int? IDANALISE { get; set; }
         public string RESULTADO { get; set; }
         public int? ORDEM { get; set; }
-        public string GARANTIA { get; set; }
         public int? CODAMOSTRA { get; set; }
         public string DescAnalise { get; set; }
     }

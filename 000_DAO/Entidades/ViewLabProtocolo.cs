@@ -24,6 +24,5 @@ namespace DAO
         public int? IDAREA { get; set; }
         public decimal? TotPendente { get; set; }
         public string NomeCliente { get; set; }
-        public string DescConvenio { get; set; }
     }
 }
