@@ -145,8 +145,9 @@ namespace Tests
         [Fact]
         public void GetClone_IdInexistenteLanca()
         {
-            Assert.ThrowsAny<Exception>(() => AtpMovBo.GetClone(-1));
-            Assert.ThrowsAny<Exception>(() => AtpTransfBo.GetClone(-1));
+            // No row: FirstOrDefault gives null and Entry(null) refuses it.
+            Assert.Equal("entity", Assert.Throws<ArgumentNullException>(() => AtpMovBo.GetClone(-1)).ParamName);
+            Assert.Equal("entity", Assert.Throws<ArgumentNullException>(() => AtpTransfBo.GetClone(-1)).ParamName);
         }
     }
 }
