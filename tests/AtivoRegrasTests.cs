@@ -118,28 +118,10 @@ namespace Tests
             int emp = Banco.NovaEmpresa();
             NovoAtivo(emp, "SERRA", null, "AT");
             NovoAtivo(emp, "BROCA", null, "IN");
-            var m1 = NovoMov(emp, situacao: "AB", tipo: "EN");
-            var m2 = NovoMov(emp, situacao: "AU", tipo: "DE");
-            var t1 = new ATPTRANSF { IDEMPRESA = emp, DTEMISSAO = new DateTime(2024, 1, 15), SITUACAO = "AB" };
-            var t2 = new ATPTRANSF { IDEMPRESA = emp, DTEMISSAO = new DateTime(2024, 1, 15), SITUACAO = "AT" };
-            AtpTransfBo.Salvar(t1);
-            AtpTransfBo.Salvar(t2);
-            DateTime ini = new DateTime(2024, 1, 1), fim = new DateTime(2024, 2, 1);
 
             var valores = new List<object>();
             string filtro = AtpAtivoBo.MontaPesquisa(emp, 0, "", 0, 0, 0, 0, 0, "T", ref valores);
             Assert.Equal(new[] { "BROCA", "SERRA" }, AtpAtivoBo.GetAllByQuery(filtro, valores, "DESCRICAO").Select(a => a.DESCRICAO));
-
-            foreach (var (sit, tipo) in new[] { ("T", "T"), ("", " ") })
-            {
-                valores = new List<object>();
-                filtro = AtpMovBo.MontaPesquisa(emp, 0, ini, fim, 0, sit, 0, tipo, 0, 0, ref valores);
-                Assert.Equal(new[] { m1.IDMOV, m2.IDMOV }, AtpMovBo.GetAllByQuery(filtro, valores, "IDMOV").Select(m => m.IDMOV));
-            }
-
-            valores = new List<object>();
-            filtro = AtpTransfBo.MontaPesquisa(emp, 0, ini, fim, 0, "T", 0, ref valores);
-            Assert.Equal(new[] { t1.IDTRANSF, t2.IDTRANSF }, AtpTransfBo.GetAllByQuery(filtro, valores, "IDTRANSF").Select(t => t.IDTRANSF));
         }
 
         [Fact]

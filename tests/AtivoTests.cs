@@ -395,6 +395,8 @@ namespace Tests
 
             var fim = dia.AddDays(10);
             Assert.Equal(new[] { m3.IDMOV, m2.IDMOV, m1.IDMOV }, Busca(dia, fim));
+            // a blank situation or type means every one, as "T" does
+            Assert.Equal(new[] { m3.IDMOV, m2.IDMOV, m1.IDMOV }, Busca(dia, fim, sit: "", tipo: " "));
             Assert.Equal(new[] { m2.IDMOV, m1.IDMOV }, Busca(dia, dia.AddDays(1)));
             Assert.Equal(new[] { m2.IDMOV }, Busca(dia, fim, filial: 2));
             Assert.Equal(new[] { m1.IDMOV }, Busca(dia, fim, solicitante: 5));
