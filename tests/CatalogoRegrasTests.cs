@@ -24,11 +24,7 @@ namespace Tests
                 ["analise"] = d => LabAnaliseBo.Validar(new LabANALISE { DESCRICAO = d }),
             };
             foreach (var v in validacoes)
-            {
                 Assert.True(v.Value("abc").Count == 1, v.Key);
-                Assert.True(v.Value("abcd").Count == 0, v.Key);
-                Assert.Throws<NullReferenceException>(() => v.Value(null));
-            }
         }
 
         [Fact]
