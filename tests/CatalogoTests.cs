@@ -195,16 +195,22 @@ namespace Tests
             Assert.Empty(LabSelosBo.Validar(novo));
             LabSelosBo.Salvar(novo);
             LabSelosBo.Salvar(velho);
+            // another company's seal, valid all along, is never picked
+            LabSelosBo.Salvar(new LabSELOS { IDEMPRESA = Banco.NovaEmpresa(), DTVALIDADE_INICIO = new DateTime(2022, 1, 1), DTVALIDADE_FIM = new DateTime(2025, 12, 31), IDGRUPO = grupo.IDGRUPO });
 
             Assert.Equal(new int?[] { 1, 2 }, new[] { novo.CODSELO, velho.CODSELO });
             Assert.Equal(new[] { "SELO 2023", "SELO 2024" }, LabSelosBo.GetAllByEmpresaAlfa(emp).Select(s => s.DESCRICAO));
             Assert.Equal(new[] { "SELO 2023", "SELO 2024" }, LabSelosBo.GetAllByViewEmpresaAlfa(emp).Select(s => s.DESCRICAO));
             Assert.Equal(2, LabSelosBo.GetAllByEmpresa(emp).Count);
 
-            Assert.Equal(velho.IDSELO, LabSelosBo.GetAllByValidade(emp, new DateTime(2023, 6, 1)).IDSELO);
-            Assert.Equal(novo.IDSELO, LabSelosBo.GetAllByValidade(emp, new DateTime(2024, 6, 1)).IDSELO);
+            // the two-argument form wants the date between start and end, both included
+            Assert.Equal(velho.IDSELO, LabSelosBo.GetAllByValidade(emp, new DateTime(2023, 12, 31)).IDSELO);
+            Assert.Equal(novo.IDSELO, LabSelosBo.GetAllByValidade(emp, new DateTime(2024, 1, 1)).IDSELO);
             Assert.Null(LabSelosBo.GetAllByValidade(emp, new DateTime(2025, 6, 1)));
+            // the group form takes the group's latest start on or before the date, whatever the end
             Assert.Equal(novo.IDSELO, LabSelosBo.GetAllByValidade(emp, new DateTime(2025, 6, 1), grupo.IDGRUPO).IDSELO);
+            Assert.Null(LabSelosBo.GetAllByValidade(emp, new DateTime(2022, 12, 31), grupo.IDGRUPO));
+            Assert.Null(LabSelosBo.GetAllByValidade(emp, new DateTime(2025, 6, 1), NovoGrupo(emp, "SOLOS").IDGRUPO));
 
             var lido = LabSelosBo.getSelos(velho.IDSELO);
             lido.DTVALIDADE_FIM = new DateTime(2023, 6, 30);
@@ -298,16 +304,18 @@ namespace Tests
             var completa = NovaAnalise(emp, "COMPLETA", grupo.IDGRUPO);
             var argila = NovaAnalise(emp, "ARGILA", grupo.IDGRUPO, "L");
             var fora = NovaAnalise(emp, "FORA DO GRUPO");
+            NovaAnalise(emp, "OBSERVACAO", grupo.IDGRUPO, "T");
             Assert.Empty(LabAnaliseBo.Validar(completa));
             LabAnaliseGrupoBo.Salvar(new LabANALISEGRUPO { IDANALISEPRINCIPAL = completa.IDANALISE, IDANALISE = ph.IDANALISE });
 
             Assert.Equal(new int?[] { 1, 2, 3, 4 }, new[] { ph.CODANALISE, completa.CODANALISE, argila.CODANALISE, fora.CODANALISE });
             var v = LabAnaliseBo.getViewANALISE(ph.IDANALISE);
             Assert.Equal(new object[] { "SOLOS", "MACRO", "Q", "N", 1 }, new object[] { v.DescGrupo, v.DescSubGrupo, v.SETOR, v.AGRUPADO, v.CODANALISE });
-            Assert.Equal(new[] { "COMPLETA", "ARGILA", "PH" }, LabAnaliseBo.GetAllByGrupo(grupo.IDGRUPO).Select(a => a.DESCRICAO));
+            Assert.Equal(new[] { "COMPLETA", "ARGILA", "OBSERVACAO", "PH" }, LabAnaliseBo.GetAllByGrupo(grupo.IDGRUPO).Select(a => a.DESCRICAO));
+            // only TIPOINFO "E" and "L", and no analysis that groups others
             Assert.Equal(new[] { "ARGILA", "PH" }, LabAnaliseBo.GetAllViewByGrupo(grupo.IDGRUPO).Select(a => a.DESCRICAO));
-            Assert.Equal(new[] { "ARGILA", "COMPLETA", "FORA DO GRUPO", "PH" }, LabAnaliseBo.GetAllByEmpresaAlfa(emp).Select(a => a.DESCRICAO));
-            Assert.Equal(4, LabAnaliseBo.GetAllByEmpresa(emp).Count);
+            Assert.Equal(new[] { "ARGILA", "COMPLETA", "FORA DO GRUPO", "OBSERVACAO", "PH" }, LabAnaliseBo.GetAllByEmpresaAlfa(emp).Select(a => a.DESCRICAO));
+            Assert.Equal(5, LabAnaliseBo.GetAllByEmpresa(emp).Count);
 
             ph.METODOLOGIA = "POTENCIOMETRIA";
             ph.VLRMINIMO = 0.0025m;
