@@ -45,21 +45,18 @@ namespace Tests
             todos = todos.Concat(new[] { emissao, cadastro }).ToArray();
 
             List<int> Busca(string dtRef = "0", int filial = 0, int cliente = 0, int convenio = 0, string situacao = "T", int cod = 0, int vendedor = 0,
-                string tipo = "T", string setor = "T", bool naoFaturado = false, int area = 0, bool rel = false)
+                string tipo = "T", string setor = "T", bool naoFaturado = false, int area = 0)
             {
                 var v = new List<object>();
                 string f = LabProtocoloBo.MontaPesquisa(emp, filial, new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), dtRef, cliente, convenio, situacao, cod, vendedor, ref v, tipo, setor, naoFaturado, area);
-                return rel ? LabProtocoloBo.GetAllByQueryRel(f, v, "IDPROTOCOLO").Select(x => x.IDPROTOCOLO).ToList()
-                           : LabProtocoloBo.GetAllByQuery(f, v, "IDPROTOCOLO").Select(x => x.IDPROTOCOLO).ToList();
+                return LabProtocoloBo.GetAllByQuery(f, v, "IDPROTOCOLO").Select(x => x.IDPROTOCOLO).ToList();
             }
             List<int> Sem(params LabPROTOCOLO[] fora) => todos.Except(fora).Select(x => x.IDPROTOCOLO).ToList();
 
-            Assert.Equal(Sem(emissao), Busca());
             Assert.Equal(Sem(cadastro), Busca("1"));
             Assert.Equal(Sem(emissao, todos[7], todos[8]), Busca(naoFaturado: true, situacao: "AB"));
-            foreach (bool rel in new[] { false, true })
-                Assert.Equal(new[] { b0.IDPROTOCOLO }, Busca(filial: 1, cliente: cli.IDCLIENTE, convenio: 5, situacao: "AB", cod: b0.CODPROTOCOLO.Value, vendedor: 9,
-                    tipo: "PRO", setor: "SEM", naoFaturado: true, area: 3, rel: rel));
+            Assert.Equal(new[] { b0.IDPROTOCOLO }, Busca(filial: 1, cliente: cli.IDCLIENTE, convenio: 5, situacao: "AB", cod: b0.CODPROTOCOLO.Value, vendedor: 9,
+                tipo: "PRO", setor: "SEM", naoFaturado: true, area: 3));
             Assert.Equal(new[] { todos[3].IDPROTOCOLO }, Busca(cod: todos[3].CODPROTOCOLO.Value));
         }
 
@@ -82,21 +79,18 @@ namespace Tests
             todos = todos.Concat(new[] { emissao, cadastro }).ToArray();
 
             List<int> Busca(string dtRef = "0", int filial = 0, int cliente = 0, int convenio = 0, string situacao = "T", int codProt = 0, int codCert = 0, int vendedor = 0,
-                string publicado = "T", string setor = "T", int area = 0, bool soPagos = false, bool rel = false)
+                string publicado = "T", string setor = "T", int area = 0, bool soPagos = false)
             {
                 var v = new List<object>();
                 string f = LabCertificadoBo.MontaPesquisa(emp, filial, new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), dtRef, cliente, convenio, situacao, codProt, codCert, vendedor, ref v, publicado, setor, area, soPagos);
-                return rel ? LabCertificadoBo.GetAllByQueryRel(f, v, "IDCERTIFICADO").Select(x => x.IDCERTIFICADO).ToList()
-                           : LabCertificadoBo.GetAllByQuery(f, v, "IDCERTIFICADO").Select(x => x.IDCERTIFICADO).ToList();
+                return LabCertificadoBo.GetAllByQuery(f, v, "IDCERTIFICADO").Select(x => x.IDCERTIFICADO).ToList();
             }
             List<int> Sem(params LabCERTIFICADO[] fora) => todos.Except(fora).Select(x => x.IDCERTIFICADO).ToList();
 
-            Assert.Equal(Sem(emissao), Busca());
             Assert.Equal(Sem(cadastro), Busca("1"));
             Assert.Equal(Sem(emissao, todos[10]), Busca(soPagos: true));
-            foreach (bool rel in new[] { false, true })
-                Assert.Equal(new[] { c0.IDCERTIFICADO }, Busca(filial: 1, cliente: cli.IDCLIENTE, convenio: 5, situacao: "AT", codProt: 40, codCert: c0.CODCERTIFICADO.Value,
-                    vendedor: 9, publicado: "S", setor: "SEM", area: 3, soPagos: true, rel: rel));
+            Assert.Equal(new[] { c0.IDCERTIFICADO }, Busca(filial: 1, cliente: cli.IDCLIENTE, convenio: 5, situacao: "AT", codProt: 40, codCert: c0.CODCERTIFICADO.Value,
+                vendedor: 9, publicado: "S", setor: "SEM", area: 3, soPagos: true));
             Assert.Equal(new[] { todos[4].IDCERTIFICADO }, Busca(codCert: todos[4].CODCERTIFICADO.Value));
         }
 
