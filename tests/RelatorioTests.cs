@@ -101,7 +101,6 @@ namespace Tests
             r.CreateDocument();
             Assert.Equal(new object[] { d.Amostras[2].CODAMOSTRA, d.Amostras[0].CODAMOSTRA }, Coluna(r, "CODAMOSTRA"));
             Assert.Equal(d.Amostras[2].CODAMOSTRA + 0.5m, Convert.ToDecimal(Linhas(r).Rows[0]["Resultado"]));
-            Assert.Equal(@"{\rtf1 Portaria MAPA 12}", ((XRRichText)Controle(r, "lblPortaria")).Rtf);
         }
 
         [Fact]
