@@ -15,7 +15,7 @@ namespace Tests
     {
         static readonly DateTime Emissao = new DateTime(2024, 3, 20);
 
-        // Grupo, subgrupo e duas análises; protocolo com um item por análise e duas amostras cada; resultados, certificado (ORDEM 1 a 4) e centro de custo na 2ª amostra.
+        // A group, a subgroup and two analyses; a protocol with one item per analysis and two samples each; results, a certificate (ORDEM 1 to 4) and a cost centre on the second sample.
         class Dados
         {
             public int Empresa, IdFilial, IdConvenio, IdCertificado;
@@ -106,7 +106,7 @@ namespace Tests
         [Fact]
         public void J53_SubCertificadoBioensaio_TituloPorAnalise()
         {
-            var d = Monta(9); // o relatório só lista o subgrupo de código 9
+            var d = Monta(9); // the report lists only the subgroup of code 9
             var r = new relsubcertificadotalraniabioasa { IdCertificado = d.IdCertificado, IdGrupo = d.Grupo.IDGRUPO, NumIni = 1, NumFim = 3 };
             r.ConfiguraReportTab();
             var titulos = new List<string>();
