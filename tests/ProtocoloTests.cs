@@ -18,7 +18,7 @@ namespace Tests
 
         internal static CLIENTE Cliente(int emp, string nome)
         {
-            var c = new CLIENTE { IDEMPRESA = emp, NOME = nome };
+            var c = new CLIENTE { NOME = nome };
             new ClasseBaseDao<CLIENTE>().Inserir(c);
             return c;
         }

@@ -28,7 +28,7 @@ namespace Tests
         static Dados Monta(int codSubGrupo = 1)
         {
             var d = new Dados { Empresa = Banco.NovaEmpresa() };
-            var filial = new FILIAL { DESCRICAO = "MATRIZ", IDEMPRESA = d.Empresa };
+            var filial = new FILIAL { DESCRICAO = "MATRIZ" };
             new ClasseBaseDao<FILIAL>().Inserir(filial);
             d.IdFilial = filial.IDFILIAL;
             var convenio = new LabCONVENIO { IDEMPRESA = d.Empresa, DESCRICAO = "UNIMED", SITUACAO = "AT" };

@@ -8,7 +8,6 @@ namespace DAO
     {
         [Key]
         public int IDCLIENTE { get; set; }
-        public int IDEMPRESA { get; set; }
         public string NOME { get; set; }
     }
 }

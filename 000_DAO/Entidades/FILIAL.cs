@@ -9,6 +9,5 @@ namespace DAO
         [Key]
         public int IDFILIAL { get; set; }
         public string DESCRICAO { get; set; }
-        public int IDEMPRESA { get; set; }
     }
 }
