@@ -46,16 +46,16 @@ sealed class Session : IDisposable
     {
         bool ok = true;
         string n = ProcKey(name);
+        var vars = named.ToDictionary(p => p.Name.TrimStart('@').ToLowerInvariant(), p => Lit(p.Value));
         try
         {
             if (n == "sp_executesql")
             {
-                var vars = named.ToDictionary(p => p.Name.TrimStart('@').ToLowerInvariant(), p => Lit(p.Value));
                 foreach (var st in Tsql.Split(Tsql.Lex(pos.Count > 0 ? pos[0] as string ?? "" : "")))
                     if (!(ok = Exec(st, vars, o, DONEINPROC))) break;
             }
             else
-                ok = RunProc(n, pos.Select(Lit).ToList(), named.ToDictionary(p => p.Name.TrimStart('@').ToLowerInvariant(), p => Lit(p.Value)), o);
+                ok = RunProc(n, pos.Select(Lit).ToList(), vars, o);
         }
         catch (SqlError e) { Fail(o, DONEINPROC, e.Message, e.Number, name); ok = false; }
         o.ReturnStatus(ok ? 0 : -6);
