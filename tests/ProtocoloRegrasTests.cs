@@ -30,8 +30,8 @@ namespace Tests
         public void MontaPesquisaProtocolo_FiltrosOpcionaisET()
         {
             int emp = Banco.NovaEmpresa();
-            var cli = Cliente(emp, "AGRO SUL");
-            var cli2 = Cliente(emp, "SEMENTES NORTE");
+            var cli = Cliente("AGRO SUL");
+            var cli2 = Cliente("SEMENTES NORTE");
             LabPROTOCOLO P(Action<LabPROTOCOLO> muda) => Protocolo(emp, cli.IDCLIENTE, new DateTime(2024, 5, 10), x =>
             {
                 x.IDCONVENIO = 5; x.IDVENDEDOR = 9; x.TIPO = "PRO"; x.SETOR = "SEM"; x.IDAREA = 3; x.DTCADASTRO = new DateTime(2024, 5, 20);
@@ -64,7 +64,7 @@ namespace Tests
         public void MontaPesquisaCertificado_FiltrosOpcionaisET()
         {
             int emp = Banco.NovaEmpresa();
-            var cli = Cliente(emp, "AGRO SUL");
+            var cli = Cliente("AGRO SUL");
             var p = Protocolo(emp, cli.IDCLIENTE);
             LabCERTIFICADO C(Action<LabCERTIFICADO> muda) => Certificado(emp, p, new DateTime(2024, 5, 10), ajuste: x =>
             {
@@ -72,7 +72,7 @@ namespace Tests
                 muda(x);
             });
             var c0 = C(x => { });
-            var todos = new[] { c0, C(x => x.IDFILIAL = 2), C(x => x.IDCLIENTE = Cliente(emp, "OUTRO").IDCLIENTE), C(x => x.IDCONVENIO = 6), C(x => x.IDVENDEDOR = 8),
+            var todos = new[] { c0, C(x => x.IDFILIAL = 2), C(x => x.IDCLIENTE = Cliente("OUTRO").IDCLIENTE), C(x => x.IDCONVENIO = 6), C(x => x.IDVENDEDOR = 8),
                 C(x => x.CODPROTOCOLO = 41), C(x => x.SITUACAO = "CA"), C(x => x.IMPLAUDO = "N"), C(x => x.SETOR = "NEM"), C(x => x.IDAREA = 4), C(x => x.TotPago = 0) };
             var emissao = C(x => x.DTEMISSAO = new DateTime(2024, 6, 10));
             var cadastro = C(x => x.DTCADASTRO = new DateTime(2024, 7, 1));

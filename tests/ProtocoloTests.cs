@@ -16,7 +16,7 @@ namespace Tests
     {
         internal static readonly DateTime Dia = new DateTime(2024, 3, 10);
 
-        internal static CLIENTE Cliente(int emp, string nome)
+        internal static CLIENTE Cliente(string nome)
         {
             var c = new CLIENTE { NOME = nome };
             new ClasseBaseDao<CLIENTE>().Inserir(c);
@@ -78,8 +78,8 @@ namespace Tests
         public void J35_Protocolo_CodigosListagensTotaisCloneExcluir()
         {
             int emp = Banco.NovaEmpresa();
-            var cli = Cliente(emp, "AGRO SUL");
-            var cli2 = Cliente(emp, "SEMENTES NORTE");
+            var cli = Cliente("AGRO SUL");
+            var cli2 = Cliente("SEMENTES NORTE");
             var a = Protocolo(emp, cli.IDCLIENTE, ajuste: p => { p.IDCONVENIO = 5; p.IDVENDEDOR = 9; }, porFilial: true);
             var b = Protocolo(emp, cli2.IDCLIENTE, ajuste: p => { p.IDFILIAL = 2; p.IDCONVENIO = 6; p.IDVENDEDOR = 8; }, porFilial: true);
             var c = Protocolo(emp, cli.IDCLIENTE, ajuste: p => { p.SETOR = "NEM"; p.SITUACAO = "FE"; p.IDCONVENIO = 5; }, porFilial: true, porSetor: true);
@@ -135,8 +135,8 @@ namespace Tests
         {
             int emp = Banco.NovaEmpresa();
             DateTime ini = new DateTime(2024, 2, 1), fim = new DateTime(2024, 2, 29);
-            var cli = Cliente(emp, "AGRO SUL");
-            var cli2 = Cliente(emp, "SEMENTES NORTE");
+            var cli = Cliente("AGRO SUL");
+            var cli2 = Cliente("SEMENTES NORTE");
             var x = Protocolo(emp, cli.IDCLIENTE, ini);
             var y = Protocolo(emp, cli2.IDCLIENTE, fim);
             Protocolo(emp, cli.IDCLIENTE, new DateTime(2024, 3, 1));
@@ -157,7 +157,7 @@ namespace Tests
         public void J37_GerarCertificado_CabecalhoELinhasPorOrdemDeAmostra()
         {
             int emp = Banco.NovaEmpresa();
-            var cli = Cliente(emp, "AGRO SUL");
+            var cli = Cliente("AGRO SUL");
             var p = Protocolo(emp, cli.IDCLIENTE, ajuste: x => { x.IDFILIAL = 4; x.IDCONVENIO = 5; x.IDVENDEDOR = 9; x.SETOR = "SEM"; x.IDAREA = 3; });
             var g = Grupo(emp);
             var an1 = Analise(emp, g, "PH");
@@ -478,8 +478,8 @@ namespace Tests
         public void J46_PeriodosFaturamento_CodigoPesquisaTotalProtocolos()
         {
             int emp = Banco.NovaEmpresa();
-            var cli1 = Cliente(emp, "AGRO SUL");
-            var cli2 = Cliente(emp, "SEMENTES NORTE");
+            var cli1 = Cliente("AGRO SUL");
+            var cli2 = Cliente("SEMENTES NORTE");
             FrtLocPeriodo Periodo(CLIENTE c, DateTime geracao)
             {
                 var x = new FrtLocPeriodo { IDEMPRESA = emp, IDCLIENTE = c.IDCLIENTE, DTGERACAO = geracao, DTINI = geracao.AddDays(-30), DTFIM = geracao, VLRTOTAL = 100 };
@@ -517,8 +517,8 @@ namespace Tests
         public void J47_Certificados_CodigoPorAnoEGrupoContagensCloneExcluir()
         {
             int emp = Banco.NovaEmpresa();
-            var cli = Cliente(emp, "AGRO SUL");
-            var cli2 = Cliente(emp, "SEMENTES NORTE");
+            var cli = Cliente("AGRO SUL");
+            var cli2 = Cliente("SEMENTES NORTE");
             var p = Protocolo(emp, cli.IDCLIENTE, ajuste: x => { x.IDVENDEDOR = 9; x.SETOR = "NEM"; });
             var p2 = Protocolo(emp, cli2.IDCLIENTE, ajuste: x => x.IDVENDEDOR = 8);
             var g = Grupo(emp);
@@ -564,8 +564,8 @@ namespace Tests
         {
             int emp = Banco.NovaEmpresa();
             DateTime ini = new DateTime(2024, 7, 1), fim = new DateTime(2024, 7, 31);
-            var cli = Cliente(emp, "AGRO SUL");
-            var cli2 = Cliente(emp, "SEMENTES NORTE");
+            var cli = Cliente("AGRO SUL");
+            var cli2 = Cliente("SEMENTES NORTE");
             var k1 = Certificado(emp, Protocolo(emp, cli.IDCLIENTE), ini);
             var k2 = Certificado(emp, Protocolo(emp, cli2.IDCLIENTE), fim);
             Certificado(emp, Protocolo(emp, cli.IDCLIENTE), new DateTime(2024, 8, 1));
