@@ -54,6 +54,7 @@ namespace Tests
             List<int> Sem(params LabPROTOCOLO[] fora) => todos.Except(fora).Select(x => x.IDPROTOCOLO).ToList();
 
             Assert.Equal(Sem(cadastro), Busca("1"));
+            Assert.Equal(Sem(), Busca("2"));
             Assert.Equal(Sem(emissao, todos[7], todos[8]), Busca(naoFaturado: true, situacao: "AB"));
             Assert.Equal(new[] { b0.IDPROTOCOLO }, Busca(filial: 1, cliente: cli.IDCLIENTE, convenio: 5, situacao: "AB", cod: b0.CODPROTOCOLO.Value, vendedor: 9,
                 tipo: "PRO", setor: "SEM", naoFaturado: true, area: 3));
@@ -88,6 +89,7 @@ namespace Tests
             List<int> Sem(params LabCERTIFICADO[] fora) => todos.Except(fora).Select(x => x.IDCERTIFICADO).ToList();
 
             Assert.Equal(Sem(cadastro), Busca("1"));
+            Assert.Equal(Sem(), Busca("2"));
             Assert.Equal(Sem(emissao, todos[10]), Busca(soPagos: true));
             Assert.Equal(new[] { c0.IDCERTIFICADO }, Busca(filial: 1, cliente: cli.IDCLIENTE, convenio: 5, situacao: "AT", codProt: 40, codCert: c0.CODCERTIFICADO.Value,
                 vendedor: 9, publicado: "S", setor: "SEM", area: 3, soPagos: true));

@@ -218,7 +218,7 @@ namespace BusinessLab
             String wFiltros = "";
             Int32 I = 0;
             // DtRef "0" filters on emission date and "1" on registration date; any other value
-            // adds no date clause, but the two dates are still added as @0 and @1.
+            // adds "true" in place of a date clause, but the two dates are still added as @0 and @1.
             switch (DtRef)
             {
                 case "0":
@@ -226,6 +226,9 @@ namespace BusinessLab
                     break;
                 case "1":
                     wFiltros = wFiltros + String.Format("(DTCADASTRO >= @{0} && DTCADASTRO <= @{1})", 0, 1);
+                    break;
+                default:
+                    wFiltros = wFiltros + "true";
                     break;
             }
             // DataIni and DataFim always take parameter slots 0 and 1, so every later clause

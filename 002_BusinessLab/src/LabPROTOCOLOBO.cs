@@ -385,9 +385,12 @@ namespace BusinessLab
                 case "1":
                     Filtros += String.Format("(DTCADASTRO >= @{0} && DTCADASTRO <= @{1})", 0, 1);
                     break;
+                default:
+                    Filtros += "true";
+                    break;
             }
             // The two dates are always added and take @0 and @1 even when DtRef is neither "0" nor
-            // "1"; in that case Filtros stays empty here and the next clause starts with " && ".
+            // "1"; in that case Filtros holds only "true" here, ahead of the next " && " clause.
             Valores.Add(DataIni);
             Valores.Add(DataFim);
             i = i + 2;
