@@ -9,7 +9,7 @@ namespace Tests
     public class CatalogoRegrasTests
     {
         [Fact]
-        public void Validar_DescricaoDeTresRecusadaQuatroAceita()
+        public void Validar_DescricaoDeTresOuNulaRecusada()
         {
             var validacoes = new Dictionary<string, Func<string, List<string>>>
             {
@@ -23,7 +23,10 @@ namespace Tests
                 ["analise"] = d => LabAnaliseBo.Validar(new LabANALISE { DESCRICAO = d }),
             };
             foreach (var v in validacoes)
+            {
                 Assert.True(v.Value("abc").Count == 1, v.Key);
+                Assert.True(v.Value(null).Count == 1, v.Key);
+            }
         }
     }
 }

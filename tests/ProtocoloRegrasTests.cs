@@ -24,6 +24,7 @@ namespace Tests
             Assert.Equal(new[] { "Data de Emissão Menor que 01/01/1990" }, LabCertificadoBo.Validar(new LabCERTIFICADO()));
             Assert.Equal(new[] { "Descrição nao pode ser vazio" }, LabRotinaBo.Validar(new LabROTINA { DESCRICAO = "ABC" }));
             Assert.Empty(LabRotinaBo.Validar(new LabROTINA { DESCRICAO = "ABCD" }));
+            Assert.Equal(new[] { "Descrição nao pode ser vazio" }, LabRotinaBo.Validar(new LabROTINA()));
         }
 
         [Fact]

@@ -7,13 +7,12 @@ namespace BusinessLab
     {
         /// <summary>
         /// A description must have at least four characters. The message says empty, but "abc"
-        /// fails too, and a null DESCRICAO throws NullReferenceException rather than adding an
-        /// error.
+        /// fails too, and so does a null DESCRICAO.
         /// </summary>
         public static List<string> Validar(LabANALISE objANALISE)
         {
             var varErros = new List<string>();
-            if (!(objANALISE.DESCRICAO.Length > 3))
+            if (!(objANALISE.DESCRICAO?.Length > 3))
             {
                 varErros.Add("Descrição nao pode ser vazio");
             }

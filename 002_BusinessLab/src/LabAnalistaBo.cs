@@ -7,13 +7,12 @@ namespace BusinessLab
     public class LabAnalistaBo
     {
         /// <summary>
-        /// A name must have at least four characters. A null NOME throws NullReferenceException
-        /// instead of reporting an error.
+        /// A name must have at least four characters; a null NOME reports the same error.
         /// </summary>
         public static List<string> Validar(LabANALISTA objAnalista)
         {
             var varErros = new List<string>();
-            if (!(objAnalista.NOME.Length > 3))
+            if (!(objAnalista.NOME?.Length > 3))
             {
                 varErros.Add("Nome nao pode ser vazio");
             }

@@ -14,9 +14,8 @@ namespace BusinessLab
         {
             List<string> m_erros = new List<string> { };
 
-            // Descriptions need at least four characters; a null DESCRICAO throws rather than
-            // adding an error.
-            if (!(objConvenio.DESCRICAO.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); };
+            // Descriptions need at least four characters; a null DESCRICAO adds the same error.
+            if (!(objConvenio.DESCRICAO?.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); };
 
             return m_erros;
         }

@@ -16,8 +16,8 @@ namespace BusinessLab
             List<string> mValidar = new List<string>();
 
             // Any description of 3 characters or fewer is rejected, not only an empty one. A null
-            // DESCRICAO throws instead of adding a message.
-            if (objCultura.DESCRICAO.Length <= 3)
+            // DESCRICAO counts as empty.
+            if ((objCultura.DESCRICAO?.Length ?? 0) <= 3)
             {
                 mValidar.Add("Descrição nao pode ser vazio");
             }

@@ -15,8 +15,8 @@ namespace BusinessLab
             List<string> m_erros = new List<string> { };
 
             // A description of three characters or fewer is rejected, not only an empty one; a
-            // null DESCRICAO throws instead of adding an error.
-            if (!(objGrupo.DESCRICAO.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); };
+            // null DESCRICAO adds the same error.
+            if (!(objGrupo.DESCRICAO?.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); };
 
             return m_erros;
         }

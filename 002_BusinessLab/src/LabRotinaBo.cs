@@ -21,9 +21,9 @@ namespace BusinessLab
 
             List<string> _valida = new List<string>();
 
-            // A null DESCRICAO throws here. Any description of three characters or fewer, not just
-            // an empty one, is rejected.
-            if (objROTINA.DESCRICAO.Length <= 3)
+            // A null DESCRICAO, or any description of three characters or fewer, not just an
+            // empty one, is rejected.
+            if ((objROTINA.DESCRICAO?.Length ?? 0) <= 3)
             {
                 _valida.Add("Descrição nao pode ser vazio");
             }

@@ -7,12 +7,12 @@ namespace BusinessLab
     {
         /// <summary>
         /// A description must have at least four characters, so "abc" is rejected although the
-        /// message speaks of an empty value. A null description throws.
+        /// message speaks of an empty value. A null description is rejected the same way.
         /// </summary>
         public static List<string> Validar(LabSUBGRUPO objSubGrupo)
         {
             var varErros = new List<string>();
-            if (!(objSubGrupo.DESCRICAO.Length > 3))
+            if (!(objSubGrupo.DESCRICAO?.Length > 3))
             {
                 varErros.Add("Descrição nao pode ser vazio");
             }
