@@ -125,11 +125,10 @@ namespace Tests
         }
 
         [Fact]
-        public void GetClone_IdInexistenteLanca()
+        public void GetClone_IdInexistenteDaNull()
         {
-            // No row: FirstOrDefault gives null and Entry(null) refuses it.
-            Assert.Equal("entity", Assert.Throws<ArgumentNullException>(() => AtpMovBo.GetClone(-1)).ParamName);
-            Assert.Equal("entity", Assert.Throws<ArgumentNullException>(() => AtpTransfBo.GetClone(-1)).ParamName);
+            Assert.Null(AtpMovBo.GetClone(-1));
+            Assert.Null(AtpTransfBo.GetClone(-1));
         }
     }
 }

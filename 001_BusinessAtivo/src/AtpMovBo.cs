@@ -110,13 +110,14 @@ namespace BusinessAtivo
             new ClasseBaseDao<ATPMOV>().Excluir(obj);
         }
         /// <summary>
-        /// Throws if no request has that id, because Entry is called on a null entity.
+        /// Returns null if no request has that id.
         /// </summary>
         public static ATPMOV GetClone(int idMov)
         {
             using (WeldaraEntities contexto = new WeldaraEntities())
             {
                 ATPMOV newMov = contexto.ATPMOV.Where(e => e.IDMOV == idMov).FirstOrDefault();
+                if (newMov == null) return null;
                 contexto.Entry(newMov).State = System.Data.Entity.EntityState.Detached;
                 // The copy is made from the detached entity while the context is still open.
                 var retorno = clonar.CopyEntity(contexto, newMov, false);

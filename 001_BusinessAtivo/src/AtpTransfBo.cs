@@ -113,6 +113,7 @@ namespace BusinessAtivo
             using (var bd = new WeldaraEntities())
             {
                 var te = (from e in bd.ATPTRANSF where e.IDTRANSF == IdAtpTransf select e).FirstOrDefault();
+                if (te == null) return null;
                 // The row is detached before copying, so the clone is not tracked by this context.
                 bd.Entry(te).State = System.Data.Entity.EntityState.Detached;
 

@@ -185,13 +185,14 @@ namespace BusinessLab
 
         /// <summary>
         /// Returns a copy built by clonar.CopyEntity from the detached test. The row is not
-        /// tracked, and an unknown id gives a null ANALISE.
+        /// tracked, and an unknown id returns null.
         /// </summary>
         public static LabANALISE GetClone(int IdAnalise)
         {
             using (WeldaraEntities db = new WeldaraEntities())
             {
                 var ANALISE = db.LabANALISE.Where(e => e.IDANALISE == IdAnalise).FirstOrDefault();
+                if (ANALISE == null) return null;
                 db.Entry(ANALISE).State = System.Data.Entity.EntityState.Detached;
 
                 var entNew = clonar.CopyEntity(db, ANALISE, false);

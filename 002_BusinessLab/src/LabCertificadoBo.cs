@@ -199,13 +199,14 @@ namespace BusinessLab
         }
         /// <summary>
         /// The source entity is detached before copying, so the copy is not tracked along with it.
-        /// Item is not checked for null, so an unknown id fails at Entry.
+        /// An unknown id returns null.
         /// </summary>
         public static LabCERTIFICADO GetClone(int IdCertificado)
         {
             using (var ctx = new WeldaraEntities())
             {
                 var Item = ctx.LabCERTIFICADO.Where(e => e.IDCERTIFICADO == IdCertificado).FirstOrDefault();
+                if (Item == null) return null;
                 ctx.Entry(Item).State = System.Data.Entity.EntityState.Detached;
                 var newObject = clonar.CopyEntity(ctx, Item, false);
                 return (newObject);

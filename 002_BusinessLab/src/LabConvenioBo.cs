@@ -26,8 +26,8 @@ namespace BusinessLab
             using (WeldaraEntities db = new WeldaraEntities())
             {
                 objEmpresa = db.LabCONVENIO.Where(e => e.IDCONVENIO == IDCONVENIO).FirstOrDefault();
-                // Throws when no agreement has this id, because FirstOrDefault returns null.
-                db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
+                // Returns null when no agreement has this id.
+                if (objEmpresa != null) db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
             }
 
             return objEmpresa;

@@ -24,7 +24,7 @@ namespace BusinessLab
             return mValidar;
         }
         /// <summary>
-        /// Entry is called without a null check, so an unknown id throws instead of returning null.
+        /// An unknown id returns null.
         /// </summary>
         public static LabCULTURA getCultura(int IDCULTURA)
         {
@@ -32,7 +32,7 @@ namespace BusinessLab
             using (WeldaraEntities ctx = new WeldaraEntities())
             {
                 mRet = ctx.LabCULTURA.Where(e => e.IDCULTURA == IDCULTURA).FirstOrDefault();
-                ctx.Entry(mRet).State = System.Data.Entity.EntityState.Detached;
+                if (mRet != null) ctx.Entry(mRet).State = System.Data.Entity.EntityState.Detached;
             }
             return (mRet);
         }

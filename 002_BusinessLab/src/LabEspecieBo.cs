@@ -24,7 +24,7 @@ namespace BusinessLab
             return mValidar;
         }
         /// <summary>
-        /// Entry is called without a null check, so an unknown id throws instead of returning null.
+        /// An unknown id returns null.
         /// </summary>
         public static LabESPECIE getEspecie(int IDESPECIE)
         {
@@ -32,7 +32,7 @@ namespace BusinessLab
             using (WeldaraEntities ctx = new WeldaraEntities())
             {
                 mRet = ctx.LabESPECIE.Where(e => e.IDESPECIE == IDESPECIE).FirstOrDefault();
-                ctx.Entry(mRet).State = System.Data.Entity.EntityState.Detached;
+                if (mRet != null) ctx.Entry(mRet).State = System.Data.Entity.EntityState.Detached;
             }
             return (mRet);
         }

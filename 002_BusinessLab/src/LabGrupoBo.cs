@@ -28,8 +28,8 @@ namespace BusinessLab
             {
                 objEmpresa = db.LabGRUPO.Where(e => e.IDGRUPO == IDGRUPO).FirstOrDefault();
                 // Detaching lets the entity outlive the disposed context; if no row matches,
-                // FirstOrDefault yields null and Entry throws here.
-                db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
+                // FirstOrDefault yields null and that is returned.
+                if (objEmpresa != null) db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
             }
 
             return objEmpresa;
@@ -131,8 +131,8 @@ namespace BusinessLab
             using (WeldaraEntities i = new WeldaraEntities())
             {
                 var Lab = (from r in i.LabGRUPO where r.IDGRUPO == IdGrupo select r).FirstOrDefault();
-                // Detached before copying so the clone is not tracked by the context; a missing id
-                // makes Lab null and this call throws.
+                if (Lab == null) return null;
+                // Detached before copying so the clone is not tracked by the context.
                 i.Entry(Lab).State = System.Data.Entity.EntityState.Detached;
 
                 // The copy is made while the context is still open.

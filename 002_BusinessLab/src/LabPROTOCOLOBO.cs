@@ -357,8 +357,9 @@ namespace BusinessLab
                 LabPROTOCOLO objLabProtocolo = (from e in objDB.LabPROTOCOLO
                                                 where e.IDPROTOCOLO == IdProtocolo
                                                 select e).FirstOrDefault();
+                if (objLabProtocolo == null) return null;
                 // The loaded entity is detached before it is copied, so the clone is not tracked
-                // with the same key. If no row matches, objLabProtocolo is null and Entry throws.
+                // with the same key.
                 objDB.Entry(objLabProtocolo).State = System.Data.Entity.EntityState.Detached;
                 // The false argument is passed through to CopyEntity unchanged.
                 var objLabProtocoloClone = objDB.CopyEntity(objLabProtocolo, false);

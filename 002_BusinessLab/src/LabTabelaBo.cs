@@ -25,8 +25,8 @@ namespace BusinessLab
             using (WeldaraEntities db = new WeldaraEntities())
             {
                 objEmpresa = db.LabTABELA.Where(e => e.IDTABELA == IDTABELA).FirstOrDefault();
-                // A missing id leaves objEmpresa null and this line throws.
-                db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
+                // A missing id leaves objEmpresa null, which is returned.
+                if (objEmpresa != null) db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
             }
 
             return objEmpresa;
