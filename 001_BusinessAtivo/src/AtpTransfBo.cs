@@ -131,26 +131,28 @@ namespace BusinessAtivo
         {
             // The same connection is opened and closed around each command. Each statement commits
             // on its own, and there is no shared transaction between them.
-            SqlConnection myConnection = new SqlConnection(Conexao.GetStringConexao());
-            //Confirma Transferencia
-            String cmdText = "update ATPTransf set situacao = 'AT' where IDTRANSF = @IDTRANSF";
-            myConnection.Open();
-            SqlCommand myCommand = new SqlCommand(cmdText, myConnection);
-            myCommand.Parameters.AddWithValue("@IDTRANSF", oTransf.IDTRANSF);
-            myCommand.ExecuteNonQuery();
-            myConnection.Close();
+            using (SqlConnection myConnection = new SqlConnection(Conexao.GetStringConexao()))
+            {
+                //Confirma Transferencia
+                String cmdText = "update ATPTransf set situacao = 'AT' where IDTRANSF = @IDTRANSF";
+                myConnection.Open();
+                SqlCommand myCommand = new SqlCommand(cmdText, myConnection);
+                myCommand.Parameters.AddWithValue("@IDTRANSF", oTransf.IDTRANSF);
+                myCommand.ExecuteNonQuery();
+                myConnection.Close();
 
-            //Atualiza Equipe dos Ativos
-             cmdText = "update AtpAtivo set IDEQUIPE = @IDEQUIPE where IDATIVO in (select IDATIVO "
-                      + " from AtpTransfItem where IDTRANSF = @IDTRANSF)";
-            myConnection.Open();
-            myCommand = new SqlCommand(cmdText, myConnection);
-            // The destination location id is written as the assets' team. A null destination
-            // writes NULL, which clears the team on every moved asset.
-            myCommand.Parameters.AddWithValue("@IDEQUIPE", (object)oTransf.IDLOCALDEST ?? DBNull.Value);
-            myCommand.Parameters.AddWithValue("@IDTRANSF", oTransf.IDTRANSF);
-            myCommand.ExecuteNonQuery();
-            myConnection.Close();
+                //Atualiza Equipe dos Ativos
+                 cmdText = "update AtpAtivo set IDEQUIPE = @IDEQUIPE where IDATIVO in (select IDATIVO "
+                          + " from AtpTransfItem where IDTRANSF = @IDTRANSF)";
+                myConnection.Open();
+                myCommand = new SqlCommand(cmdText, myConnection);
+                // The destination location id is written as the assets' team. A null destination
+                // writes NULL, which clears the team on every moved asset.
+                myCommand.Parameters.AddWithValue("@IDEQUIPE", (object)oTransf.IDLOCALDEST ?? DBNull.Value);
+                myCommand.Parameters.AddWithValue("@IDTRANSF", oTransf.IDTRANSF);
+                myCommand.ExecuteNonQuery();
+                myConnection.Close();
+            }
         }
 
         public static string MontaPesquisa(int IdEmpresa, int IdFilial, DateTime DataIni, DateTime DataFim, int IdFunc, string Situacao, int CodAtpTransf, ref List<object> Valores)

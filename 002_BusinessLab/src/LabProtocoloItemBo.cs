@@ -152,28 +152,30 @@ namespace BusinessLab
         /// </summary>
         public static DataTable GetGruposByProtocolo(int Idprotocolo)
             {
-            SqlConnection cnn = new SqlConnection(Conexao.GetStringConexao());
-            SqlCommand cmd = new SqlCommand();
-            DataTable dsGrupos = new DataTable();
+            using (SqlConnection cnn = new SqlConnection(Conexao.GetStringConexao()))
+            using (SqlCommand cmd = new SqlCommand())
+            {
+                DataTable dsGrupos = new DataTable();
 
-            string strSQL = "select distinct p1.IdGrupo, g.DESCRICAO as DescGrupo, p1.ORD, a.DESCRICAO as DescAnalise";
-            strSQL += " from LABPROTOCOLOITEM p1";
-            strSQL += " inner join LabGrupo g on g.IdGrupo = p1.IdGrupo";
-            strSQL += " inner join LabANALISE a on a.IDANALISE = p1.IDANALISE";
-            // Idprotocolo is an int, so the concatenated text can only be a number.
-            strSQL += " where p1.IdProtocolo = " + Idprotocolo.ToString();
+                string strSQL = "select distinct p1.IdGrupo, g.DESCRICAO as DescGrupo, p1.ORD, a.DESCRICAO as DescAnalise";
+                strSQL += " from LABPROTOCOLOITEM p1";
+                strSQL += " inner join LabGrupo g on g.IdGrupo = p1.IdGrupo";
+                strSQL += " inner join LabANALISE a on a.IDANALISE = p1.IDANALISE";
+                // Idprotocolo is an int, so the concatenated text can only be a number.
+                strSQL += " where p1.IdProtocolo = " + Idprotocolo.ToString();
  
-            cmd.CommandText = strSQL;
-            cmd.CommandType = CommandType.Text;
-            cmd.Connection = cnn;
+                cmd.CommandText = strSQL;
+                cmd.CommandType = CommandType.Text;
+                cmd.Connection = cnn;
 
-            cnn.Open();
+                cnn.Open();
 
-            SqlDataAdapter _mAdapter = new SqlDataAdapter(cmd);
-            _mAdapter.Fill(dsGrupos);
-            cnn.Close();
-            _mAdapter.Dispose();
-            return dsGrupos;
+                SqlDataAdapter _mAdapter = new SqlDataAdapter(cmd);
+                _mAdapter.Fill(dsGrupos);
+                cnn.Close();
+                _mAdapter.Dispose();
+                return dsGrupos;
+            }
 
 
 

@@ -101,28 +101,30 @@ namespace BusinessLab
         /// </summary>
         public static DataTable GetTotalPeriodo(int IdEmpresa, int IdCliente, DateTime DtIni, DateTime DtFim)
         {
-            SqlConnection cnn = new SqlConnection(Conexao.GetStringConexao());
-            SqlCommand cmd = new SqlCommand();
-            DataTable dsPeriodo = new DataTable();
+            using (SqlConnection cnn = new SqlConnection(Conexao.GetStringConexao()))
+            using (SqlCommand cmd = new SqlCommand())
+            {
+                DataTable dsPeriodo = new DataTable();
 
-            string strSQL = "";
-            strSQL += "select sum(TotPendente) from ViewLabProtocolo";
-            strSQL += " where IdEmpresa = " + IdEmpresa.ToString();
-            strSQL += " and IdCliente = " + IdCliente.ToString();
-            strSQL += " and Situacao <> 'CA'";
+                string strSQL = "";
+                strSQL += "select sum(TotPendente) from ViewLabProtocolo";
+                strSQL += " where IdEmpresa = " + IdEmpresa.ToString();
+                strSQL += " and IdCliente = " + IdCliente.ToString();
+                strSQL += " and Situacao <> 'CA'";
 
  
-            cmd.CommandText = strSQL;
-            cmd.CommandType = CommandType.Text;
-            cmd.Connection = cnn;
+                cmd.CommandText = strSQL;
+                cmd.CommandType = CommandType.Text;
+                cmd.Connection = cnn;
 
-            cnn.Open();
+                cnn.Open();
 
-            SqlDataAdapter _mAdapter = new SqlDataAdapter(cmd);
-            _mAdapter.Fill(dsPeriodo);
-            cnn.Close();
-            _mAdapter.Dispose();
-            return dsPeriodo;
+                SqlDataAdapter _mAdapter = new SqlDataAdapter(cmd);
+                _mAdapter.Fill(dsPeriodo);
+                cnn.Close();
+                _mAdapter.Dispose();
+                return dsPeriodo;
+            }
 
 
 
