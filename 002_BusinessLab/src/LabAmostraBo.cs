@@ -357,26 +357,27 @@ namespace BusinessLab
             SqlCommand Command;
             DataTable dt = new DataTable();
 
-            SqlConn = new SqlConnection(Conexao.GetStringConexao());
-            Command = new SqlCommand();
+            using (SqlConn = new SqlConnection(Conexao.GetStringConexao()))
+            using (Command = new SqlCommand())
+            {
+                string sSelect = "SELECT DISTINCT a.IDANALISE, a.DESCRICAO from dbo.LabAMOSTRA1 la1";
+                sSelect += " INNER JOIN dbo.LabANALISE a ON la1.IDANALISE = a.IDANALISE";
+                sSelect += " INNER JOIN labamostra la ON la.IDAMOSTRA = la1.IDAMOSTRA";
+                sSelect = sSelect + " WHERE la.IDROTINA = " + IdRotina.ToString();
+                // Treats a formula that is null and one of zero length the same way, as no formula.
+                sSelect += " and (a.FORMULA is null OR datalength(a.FORMULA)= 0)";
+                sSelect += " ORDER BY a.descricao";
+                Command.CommandText = sSelect;
+                Command.CommandType = System.Data.CommandType.Text;
+                Command.Connection = SqlConn;
 
-            string sSelect = "SELECT DISTINCT a.IDANALISE, a.DESCRICAO from dbo.LabAMOSTRA1 la1";
-            sSelect += " INNER JOIN dbo.LabANALISE a ON la1.IDANALISE = a.IDANALISE";
-            sSelect += " INNER JOIN labamostra la ON la.IDAMOSTRA = la1.IDAMOSTRA";
-            sSelect = sSelect + " WHERE la.IDROTINA = " + IdRotina.ToString();
-            // Treats a formula that is null and one of zero length the same way, as no formula.
-            sSelect += " and (a.FORMULA is null OR datalength(a.FORMULA)= 0)";
-            sSelect += " ORDER BY a.descricao";
-            Command.CommandText = sSelect;
-            Command.CommandType = System.Data.CommandType.Text;
-            Command.Connection = SqlConn;
+                SqlConn.Open();
 
-            SqlConn.Open();
-
-            SqlDataAdapter DA = new SqlDataAdapter(Command);
-            DA.Fill(dt);
-            SqlConn.Close();
-            DA.Dispose();
+                SqlDataAdapter DA = new SqlDataAdapter(Command);
+                DA.Fill(dt);
+                SqlConn.Close();
+                DA.Dispose();
+            }
 
 
 
