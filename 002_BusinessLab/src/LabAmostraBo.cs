@@ -51,8 +51,8 @@ namespace BusinessLab
         }
         /// <summary>
         /// Returns 0 when no row matches, because ExecuteScalar gives null and
-        /// Convert.ToInt32(null) is 0; a connection or query error is only written to the console
-        /// and also yields 0.
+        /// Convert.ToInt32(null) is 0; a connection or query error is written to the console and
+        /// thrown again.
         /// </summary>
         public static int GetIdAmostraByCod(int IdEmpresa, int CodAmostra, int Ano, int IdGrupo = 0)
         {
@@ -82,6 +82,7 @@ namespace BusinessLab
                 {
 
                     Console.WriteLine(ex.Message);
+                    throw;
                 }
 
             }

@@ -122,12 +122,11 @@ namespace BusinessLab
             using (WeldaraEntities objDB = new WeldaraEntities())
             {
                 // The join yields one row per matching sample, so Distinct is needed to return
-                // each protocol only once.
+                // each protocol only once; the ordering follows it, since Distinct drops it.
                 var q6 = (from e in objDB.ViewLabProtocolo
                           join l in objDB.LabAMOSTRA on e.IDPROTOCOLO equals l.IDPROTOCOLO
                           where e.IDEMPRESA == wIdEmpresa && l.IDROTINA == wIdRotina
-                          orderby e.IDPROTOCOLO
-                          select e).Distinct();
+                          select e).Distinct().OrderBy(e => e.IDPROTOCOLO);
                 return q6.ToList();
             }
         }

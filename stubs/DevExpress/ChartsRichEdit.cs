@@ -63,10 +63,11 @@ namespace DevExpress.XtraCharts
 namespace DevExpress.XtraRichEdit
 {
     /// <summary>Keeps the RTF it is given; formatting set on Document is kept but not applied to it.</summary>
-    public class RichEditDocumentServer
+    public class RichEditDocumentServer : System.IDisposable
     {
         public string RtfText { get; set; }
         public Document Document { get; } = new Document();
+        public void Dispose() { }
     }
 
     public class Document

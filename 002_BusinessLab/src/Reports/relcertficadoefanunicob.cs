@@ -161,14 +161,16 @@ namespace BusinessLab.Reports
             lblPortaria.Rtf = grupo.PORTARIA;
 
 
-            RichEditDocumentServer server = new RichEditDocumentServer();
-            server.RtfText = lblPortaria.Rtf;
-            //format the entire document
-            server.Document.DefaultCharacterProperties.FontName = "Calibri";
-            server.Document.DefaultCharacterProperties.FontSize = 9.75F;
-            server.Document.DefaultCharacterProperties.Italic = false;
+            using (RichEditDocumentServer server = new RichEditDocumentServer())
+            {
+                server.RtfText = lblPortaria.Rtf;
+                //format the entire document
+                server.Document.DefaultCharacterProperties.FontName = "Calibri";
+                server.Document.DefaultCharacterProperties.FontSize = 9.75F;
+                server.Document.DefaultCharacterProperties.Italic = false;
 
-            lblPortaria.Rtf = server.RtfText;
+                lblPortaria.Rtf = server.RtfText;
+            }
 
         }
 
