@@ -212,7 +212,7 @@ namespace BusinessAtivo
             string Query = "";
 
             int Indice = 0;
-            Query = Query + string.Format("IDEMPRESA == @{0}", Indice); ;
+            Query = Query + string.Format("IDEMPRESA == @{0}", Indice);
             Valores.Add(IdEmpresa);
             Indice = Indice + 1;
 

@@ -146,11 +146,11 @@ namespace BusinessAtivo
                 using (SqlCommand cmd = new SqlCommand(sql, con))
                 {
                     cmd.Parameters.AddWithValue("@sit", situacao);
-                    cmd.Parameters.AddWithValue("@ida", (object)idAutorizador);
+                    cmd.Parameters.AddWithValue("@ida", idAutorizador);
                     // A null C# string has to go as DBNull, otherwise the parameter is not sent
                     // and the command fails.
                     cmd.Parameters.AddWithValue("@obs", (object)obsAdicional ?? DBNull.Value);
-                    cmd.Parameters.AddWithValue("@id", (object)mov.IDMOV);
+                    cmd.Parameters.AddWithValue("@id", mov.IDMOV);
                     cmd.ExecuteNonQuery();
                 }
             }
@@ -171,7 +171,7 @@ namespace BusinessAtivo
                 using (SqlCommand cmd = new SqlCommand(sql, con))
                 {
                     cmd.Parameters.AddWithValue("@obs", (object)obsAdicional ?? DBNull.Value);
-                    cmd.Parameters.AddWithValue("@id", (object)mov.IDMOV);
+                    cmd.Parameters.AddWithValue("@id", mov.IDMOV);
                     cmd.ExecuteNonQuery();
                 }
             }
@@ -196,7 +196,7 @@ namespace BusinessAtivo
                 {
                     cmd.Parameters.AddWithValue("@idfunc", idFuncRecebe);
                     cmd.Parameters.AddWithValue("@obs", (object)obsAdicional ?? DBNull.Value);
-                    cmd.Parameters.AddWithValue("@id", (object)mov.IDMOV);
+                    cmd.Parameters.AddWithValue("@id", mov.IDMOV);
                     cmd.ExecuteNonQuery();
                 }
 
@@ -205,7 +205,7 @@ namespace BusinessAtivo
                 using (SqlCommand cmd = new SqlCommand(sqlItens, con))
                 {
                     cmd.Parameters.AddWithValue("@idfunc", idFuncRecebe);
-                    cmd.Parameters.AddWithValue("@id", (object)mov.IDMOV);
+                    cmd.Parameters.AddWithValue("@id", mov.IDMOV);
                     cmd.ExecuteNonQuery();
                 }
 
@@ -217,8 +217,8 @@ namespace BusinessAtivo
                     string sqlEquipe = @"UPDATE ATPATIVO SET IDEQUIPE = @idequipe WHERE IDATIVO IN (SELECT IDATIVO FROM ATPMOVITEM WHERE IDMOV=@id)";
                     using (SqlCommand cmd = new SqlCommand(sqlEquipe, con))
                     {
-                        cmd.Parameters.AddWithValue("@idequipe", (object)mov.IDEQUIPE);
-                        cmd.Parameters.AddWithValue("@id", (object)mov.IDMOV);
+                        cmd.Parameters.AddWithValue("@idequipe", mov.IDEQUIPE);
+                        cmd.Parameters.AddWithValue("@id", mov.IDMOV);
                         cmd.ExecuteNonQuery();
                     }
                 }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using DevExpress.DataAccess.Sql;
-using DateTime = System.DateTime;
 
 namespace BusinessLab
 {

@@ -132,9 +132,8 @@ namespace BusinessLab
         {
             string Filtros = "";
             int Contador = 0;
-            // Starts with an always-true condition so every later clause can begin with &&. The
-            // format argument has no placeholder to fill.
-            Filtros += string.Format("IDANALISE > 0", Contador);
+            // Starts with an always-true condition so every later clause can begin with &&.
+            Filtros += "IDANALISE > 0";
 
             // Zero or a negative id means no group filter. "T" plays the same role for the string
             // filters below.

@@ -15,7 +15,7 @@ namespace BusinessLab
             List<string> m_erros = new List<string> { };
 
             // Descriptions need at least four characters; a null DESCRICAO adds the same error.
-            if (!(objConvenio.DESCRICAO?.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); };
+            if (!(objConvenio.DESCRICAO?.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); }
 
             return m_erros;
         }

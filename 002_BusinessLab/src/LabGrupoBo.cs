@@ -16,7 +16,7 @@ namespace BusinessLab
 
             // A description of three characters or fewer is rejected, not only an empty one; a
             // null DESCRICAO adds the same error.
-            if (!(objGrupo.DESCRICAO?.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); };
+            if (!(objGrupo.DESCRICAO?.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); }
 
             return m_erros;
         }

@@ -24,11 +24,11 @@ namespace BusinessLab
             {
                 Erros.Add("Data de Emissão Menor que 01/01/1990");
             }
-            if (objLabPROTOCOLO.IDFILIAL == Convert.ToInt32(0))
+            if (objLabPROTOCOLO.IDFILIAL == 0)
             {
                 Erros.Add("Informe Filial");
             }
-            if (objLabPROTOCOLO.IDCLIENTE == Convert.ToInt32(0))
+            if (objLabPROTOCOLO.IDCLIENTE == 0)
             {
                 Erros.Add("Informe Cliente");
             }
@@ -441,7 +441,7 @@ namespace BusinessLab
             {
                 // This clause adds no value and does not advance i, so the placeholders that
                 // follow keep their numbering.
-                Filtros += String.Format("&& IDLOCPERIODO == null", i);
+                Filtros += "&& IDLOCPERIODO == null";
             }
             if (Situacao != "T")
             {

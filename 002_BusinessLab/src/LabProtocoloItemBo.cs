@@ -23,7 +23,7 @@ namespace BusinessLab
             {
                 _valida.Add("Informe a quantidade");
             }
-            if (objtecOSitem.IDANALISE == System.Convert.ToInt32(0))
+            if (objtecOSitem.IDANALISE == 0)
             {
                 _valida.Add("Informe Análise");
             }
@@ -56,8 +56,7 @@ namespace BusinessLab
         /// </summary>
         public static LabPROTOCOLOITEM GetByProtocoloOrd(int wIDPROTOCOLO, int Ord)
         {
-            WeldaraEntities Ctx = new WeldaraEntities();
-            try
+            using (WeldaraEntities Ctx = new WeldaraEntities())
             {
                 LabPROTOCOLOITEM _ret = (from e in Ctx.LabPROTOCOLOITEM
                                          where e.IDPROTOCOLO == wIDPROTOCOLO && e.ORD == Ord
@@ -69,10 +68,6 @@ namespace BusinessLab
                 if (_ret != null) Ctx.Entry(_ret).State = System.Data.Entity.EntityState.Detached;
                 return _ret;
             }
-            finally
-            {
-                if (Ctx != null) ((System.IDisposable)Ctx).Dispose();
-            }
         }
 
         /// <summary>
@@ -81,8 +76,7 @@ namespace BusinessLab
         /// </summary>
         public static ViewProtocoloItem GetByViewProtocoloOrd(int wIDPROTOCOLO, int Ord)
         {
-            WeldaraEntities Ctx = new WeldaraEntities();
-            try
+            using (WeldaraEntities Ctx = new WeldaraEntities())
             {
                 ViewProtocoloItem _ret = (from e in Ctx.ViewProtocoloItem
                                          where e.IDPROTOCOLO == wIDPROTOCOLO && e.ORD == Ord
@@ -91,10 +85,6 @@ namespace BusinessLab
 
                 if (_ret != null) Ctx.Entry(_ret).State = System.Data.Entity.EntityState.Detached;
                 return _ret;
-            }
-            finally
-            {
-                if (Ctx != null) ((System.IDisposable)Ctx).Dispose();
             }
         }
         public static List<ViewProtocoloItem> GetAllViewByOS(int wIDPROTOCOLO)

@@ -14,7 +14,7 @@ namespace BusinessLab
             List<string> m_erros = new List<string> { };
 
             // Rejects descriptions of three characters or fewer, and a null DESCRICAO.
-            if (!(objTabela.DESCRICAO?.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); };
+            if (!(objTabela.DESCRICAO?.Length > 3)) { m_erros.Add("Descrição nao pode ser vazio"); }
 
             return m_erros;
         }

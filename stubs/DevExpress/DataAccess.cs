@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress reporting library, which no registry here serves. Plain: properties
 // keep their values, collections keep their items, nothing renders. Only the members the project's
-// reports call. Namespaces DevExpress.DataAccess, .ConnectionParameters and .Sql; SqlDataSource
+// reports call. Namespaces DevExpress.DataAccess.ConnectionParameters and .Sql; SqlDataSource
 // runs its queries through System.Data.SqlClient.
 using System;
 using System.Collections.Generic;
@@ -9,14 +9,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using DevExpress.DataAccess.ConnectionParameters;
-
-namespace DevExpress.DataAccess
-{
-    public abstract class DataConnectionBase
-    {
-        public string ConnectionString { get; set; }
-    }
-}
 
 namespace DevExpress.DataAccess.ConnectionParameters
 {
@@ -40,7 +32,10 @@ namespace DevExpress.DataAccess.Sql
         public string Sql { get; set; }
     }
 
-    public class SqlDataConnection : DataConnectionBase { }
+    public class SqlDataConnection
+    {
+        public string ConnectionString { get; set; }
+    }
 
     /// <summary>One DataTable per query name (matched without regard to case); null for an unknown name.</summary>
     public class ResultSet : Dictionary<string, DataTable>

@@ -110,7 +110,7 @@ namespace BusinessLab.Reports
             //Order by
             txtSQL = txtSQL + " order by sgr.CODSUBGRUPO, a.ordemimp, am.CODAMOSTRA,  a.idanalise";
 
-            return (txtSQL);
+            return txtSQL;
         }
 
 
@@ -121,11 +121,11 @@ namespace BusinessLab.Reports
         public void ConfiguraReportTab()
         {
             CustomSqlQuery query = new CustomSqlQuery();
-            ((SqlQuery)query).Name = "Query";
+            query.Name = "Query";
 
             query.Sql = MontaSQLTab();
 
-            ((DataConnectionBase)sqlDataSource2.Connection).ConnectionString = Conexao.GetStringConexao();
+            sqlDataSource2.Connection.ConnectionString = Conexao.GetStringConexao();
             sqlDataSource2.Queries.Clear();
             sqlDataSource2.Queries.Add(query);
             // The schema is rebuilt because the SQL text has changed. Fill then loads the rows.

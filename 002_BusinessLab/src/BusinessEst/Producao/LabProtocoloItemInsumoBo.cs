@@ -20,7 +20,7 @@ namespace BusinessEst.Producao
                 listaErros.Add("Informe a quantidade");
             }
 
-            if (objLabProtocoloItemInsumo.IDPRODUTO == Convert.ToInt32(0))
+            if (objLabProtocoloItemInsumo.IDPRODUTO == 0)
             {
                 listaErros.Add("Informe Produto/Serviço");
             }
