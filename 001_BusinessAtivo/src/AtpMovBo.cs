@@ -83,11 +83,9 @@ namespace BusinessAtivo
         {
             using (var ctx = new WeldaraEntities())
             {
-                var lista =
-                    ctx.ATPMOVITEM
+                return ctx.ATPMOVITEM
                     .Where(e => e.IDMOV == idMov)
                     .Select(e => e.IDMOVITEM).Count();
-                return lista;
             }
         }
         /// <summary>

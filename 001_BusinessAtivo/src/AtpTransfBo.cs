@@ -52,8 +52,7 @@ namespace BusinessAtivo
                     bd.Entry(entity).State = System.Data.Entity.EntityState.Detached;
                 }
             }
-            var entity1 = entity;
-            return entity1;
+            return entity;
         }
         public static List<ATPTRANSF> GetAllByEmpresa(int wIdEmpresa)
         {
@@ -72,8 +71,7 @@ namespace BusinessAtivo
         public static List<ViewAtpTransf> GetAllByQuery(string Filtros, List<object> Valores, string Ordem)
         {
             ClasseBaseDao<ViewAtpTransf> mDAO = new ClasseBaseDao<ViewAtpTransf>();
-            List<ViewAtpTransf> List = mDAO.GetByQuery(Filtros, Valores, Ordem);
-            return List;
+            return mDAO.GetByQuery(Filtros, Valores, Ordem);
         }
 
         public static int QtdeItens(int IdAtpTransf)
@@ -81,10 +79,9 @@ namespace BusinessAtivo
             using (WeldaraEntities conn = new WeldaraEntities())
             {
                 // The count runs in the database and yields 0 for a transfer with no items.
-                var entity = (from e in conn.ATPTRANSFITEM
-                              where e.IDTRANSF == IdAtpTransf
-                              select e.IDTRANSFITEM).Count();
-                return entity;
+                return (from e in conn.ATPTRANSFITEM
+                        where e.IDTRANSF == IdAtpTransf
+                        select e.IDTRANSFITEM).Count();
             }
         }
         public static void Salvar(ATPTRANSF objATPTRANSF)

@@ -63,10 +63,9 @@ namespace BusinessAtivo
             using (WeldaraEntities conn = new WeldaraEntities())
             {
                 // The count runs in the database and returns false when the transfer has no items.
-                var entity = (from e in conn.ViewAtpTransfItem
-                              where e.IDTRANSF == wIdAtpTransf && e.SITUACAO == "AB"
-                              select e.IDTRANSFITEM).Count();
-                return entity > 0;
+                return (from e in conn.ViewAtpTransfItem
+                        where e.IDTRANSF == wIdAtpTransf && e.SITUACAO == "AB"
+                        select e.IDTRANSFITEM).Count() > 0;
             }
         }
 

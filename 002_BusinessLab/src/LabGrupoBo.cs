@@ -128,18 +128,15 @@ namespace BusinessLab
         public static LabGRUPO GetClone(int IdGrupo)
         {
 
-            using (WeldaraEntities i = new WeldaraEntities())
+            using (WeldaraEntities db = new WeldaraEntities())
             {
-                var Lab = (from r in i.LabGRUPO where r.IDGRUPO == IdGrupo select r).FirstOrDefault();
+                var Lab = (from r in db.LabGRUPO where r.IDGRUPO == IdGrupo select r).FirstOrDefault();
                 if (Lab == null) return null;
                 // Detached before copying so the clone is not tracked by the context.
-                i.Entry(Lab).State = System.Data.Entity.EntityState.Detached;
+                db.Entry(Lab).State = System.Data.Entity.EntityState.Detached;
 
                 // The copy is made while the context is still open.
-                var logRegistrationFormDto = clonar.CopyEntity<LabGRUPO>(i, Lab, false);
-
-
-                return logRegistrationFormDto;
+                return clonar.CopyEntity<LabGRUPO>(db, Lab, false);
             }
         }
     }

@@ -135,13 +135,11 @@ namespace BusinessLab
         {
             using (WeldaraEntities objDB = new WeldaraEntities())
             {
-                List<ViewLabPROTOCOLOINSUMOCOMPRESUMO> List = new List<ViewLabPROTOCOLOINSUMOCOMPRESUMO>();
                 // AsNoTracking suits this read-only list, which outlives the context.
-                List = (from e in objDB.ViewLabPROTOCOLOINSUMOCOMPRESUMO.AsNoTracking()
+                return (from e in objDB.ViewLabPROTOCOLOINSUMOCOMPRESUMO.AsNoTracking()
                         where e.IDPROTOCOLO == IdProtocolo
                         orderby e.IDPRODUTO
                         select e).ToList();
-                return List;
             }
         }
 
