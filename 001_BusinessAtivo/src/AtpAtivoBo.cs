@@ -26,7 +26,7 @@ namespace BusinessAtivo
         /// Detached for the same reason as in the other getByID methods, so the entity can be
         /// updated after the context is gone; null when not found.
         /// </summary>
-        public static ATPATIVO getByID(int IdVeiculo)
+        public static ATPATIVO getByID(int IdAtivo)
         {
             ATPATIVO Registros;
 
@@ -34,7 +34,7 @@ namespace BusinessAtivo
             {
                 Registros =
                             (from e in bd.ATPATIVO
-                             where e.IDATIVO == IdVeiculo
+                             where e.IDATIVO == IdAtivo
                              select e).FirstOrDefault<ATPATIVO>();
                 if (Registros != null) bd.Entry(Registros).State = System.Data.Entity.EntityState.Detached;
             }

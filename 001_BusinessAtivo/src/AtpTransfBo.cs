@@ -23,16 +23,16 @@ namespace BusinessAtivo
 
         }
 
-        public static ATPTRANSF GetByID(int IdOS)
+        public static ATPTRANSF GetByID(int IdTransf)
         {
             ClasseBaseDao<ATPTRANSF> mDAO = new ClasseBaseDao<ATPTRANSF>();
-            ATPTRANSF retorno = mDAO.GetByID("IDTRANSF", IdOS);
+            ATPTRANSF retorno = mDAO.GetByID("IDTRANSF", IdTransf);
             return retorno;
         }
-        public static ViewAtpTransf GetByIDView(int IdOS)
+        public static ViewAtpTransf GetByIDView(int IdTransf)
         {
             ClasseBaseDao<ViewAtpTransf> mDAO = new ClasseBaseDao<ViewAtpTransf>();
-            ViewAtpTransf retorno = mDAO.GetByID("IDTRANSF", IdOS);
+            ViewAtpTransf retorno = mDAO.GetByID("IDTRANSF", IdTransf);
             return retorno;
         }
         /// <summary>

@@ -7,23 +7,23 @@ namespace BusinessAtivo
 {
     public class AtpTransfItemBo
     {
-        public static List<string> Validar(ATPTRANSFITEM objtecOSitem)
+        public static List<string> Validar(ATPTRANSFITEM objATPTRANSFITEM)
         {
             List<string> MsgValidacao = new List<string>();
             return MsgValidacao;
         }
 
 
-        public static ATPTRANSFITEM GetByID(int IDOSItem)
+        public static ATPTRANSFITEM GetByID(int IdTransfItem)
         {
             ClasseBaseDao<ATPTRANSFITEM> mDAO = new ClasseBaseDao<ATPTRANSFITEM>();
-            ATPTRANSFITEM retorno = mDAO.GetByID("IDTRANSFITEM", IDOSItem);
+            ATPTRANSFITEM retorno = mDAO.GetByID("IDTRANSFITEM", IdTransfItem);
             return retorno;
         }
-        public static ViewAtpTransfItem GetByIDView(int IDOSItem)
+        public static ViewAtpTransfItem GetByIDView(int IdTransfItem)
         {
             ClasseBaseDao<ViewAtpTransfItem> mDAO = new ClasseBaseDao<ViewAtpTransfItem>();
-            ViewAtpTransfItem retorno = mDAO.GetByID("IDTRANSFITEM", IDOSItem);
+            ViewAtpTransfItem retorno = mDAO.GetByID("IDTRANSFITEM", IdTransfItem);
             return retorno;
         }
         public static List<ATPTRANSFITEM> GetAllByTRANSF(int IDTRANSF)

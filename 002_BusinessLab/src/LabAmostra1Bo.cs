@@ -11,7 +11,7 @@ namespace BusinessLab
         /// <summary>
         /// Always returns an empty list, so every sample line passes validation.
         /// </summary>
-        public static List<string> Validar(LabAMOSTRA1 objtecOSitem)
+        public static List<string> Validar(LabAMOSTRA1 objLabAMOSTRA1)
         {
             List<string> listaErros = new List<string>();
 
@@ -28,16 +28,16 @@ namespace BusinessLab
         /// </summary>
         public static LabAMOSTRA1 getByIdAmostraAnalise(int IdAmostra, int IdAnalise)
         {
-            LabAMOSTRA1 objTecOSitem;
+            LabAMOSTRA1 objLabAMOSTRA1;
 
             using (WeldaraEntities context = new WeldaraEntities())
             {
-                objTecOSitem = context.LabAMOSTRA1.Where(e => e.IDANALISE == IdAnalise && e.IDAMOSTRA == IdAmostra).FirstOrDefault();
-                if (objTecOSitem != null)
-                    context.Entry(objTecOSitem).State = System.Data.Entity.EntityState.Detached;
+                objLabAMOSTRA1 = context.LabAMOSTRA1.Where(e => e.IDANALISE == IdAnalise && e.IDAMOSTRA == IdAmostra).FirstOrDefault();
+                if (objLabAMOSTRA1 != null)
+                    context.Entry(objLabAMOSTRA1).State = System.Data.Entity.EntityState.Detached;
             }
 
-            return objTecOSitem;
+            return objLabAMOSTRA1;
 
         }
 

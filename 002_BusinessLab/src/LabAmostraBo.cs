@@ -15,7 +15,7 @@ namespace BusinessLab
     /// </summary>
     public class LabAmostraBo
     {
-        public static List<string> Validar(LabAMOSTRA objtecOSitem)
+        public static List<string> Validar(LabAMOSTRA objLabAMOSTRA)
         {
             List<string> listaMensagens = new List<string>();
 
@@ -56,26 +56,26 @@ namespace BusinessLab
         public static int GetIdAmostraByCod(int IdEmpresa, int CodAmostra, int Ano, int IdGrupo = 0)
         {
 
-            int idanalise = 0;
-            string sqlConselho = "select IdAmostra from LabAmostra";
-            sqlConselho = sqlConselho + " where IdEmpresa = " + IdEmpresa.ToString();
-            sqlConselho = sqlConselho + " and CodAmostra = " + CodAmostra.ToString();
-            sqlConselho = sqlConselho + " and Ano = " + Ano.ToString();
+            int idAmostra = 0;
+            string sql = "select IdAmostra from LabAmostra";
+            sql = sql + " where IdEmpresa = " + IdEmpresa.ToString();
+            sql = sql + " and CodAmostra = " + CodAmostra.ToString();
+            sql = sql + " and Ano = " + Ano.ToString();
 
             // IdGrupo 0 or below means any group, so the lookup may match rows from several
             // groups; ExecuteScalar then returns the first row's id.
             if (IdGrupo > 0)
-                sqlConselho = sqlConselho + " and IdGrupo = " + IdGrupo.ToString();
+                sql = sql + " and IdGrupo = " + IdGrupo.ToString();
 
             using (SqlConnection sqlConn = new SqlConnection(Conexao.GetStringConexao()))
             {
-                SqlCommand Comm = new SqlCommand(sqlConselho, sqlConn);
+                SqlCommand Comm = new SqlCommand(sql, sqlConn);
 
                 try
                 {
                     sqlConn.Open();
                     // If several rows match, only the first column of the first row is read.
-                    idanalise = Convert.ToInt32(Comm.ExecuteScalar());
+                    idAmostra = Convert.ToInt32(Comm.ExecuteScalar());
                 }
                 catch (Exception ex)
                 {
@@ -86,7 +86,7 @@ namespace BusinessLab
 
             }
 
-            return idanalise;
+            return idAmostra;
         }
 
         /// <summary>
@@ -96,18 +96,18 @@ namespace BusinessLab
         public static void AlterarIdentificacaoByIdAmostraAnalise(int IdAnalise, string Identif, int IdEmpresa, int CodAmostra, int Ano, int IdGrupo = 0)
         {
 
-            string sqlConselho = "update LabAmostra set identif=@identif";
-            sqlConselho = sqlConselho + " where IdEmpresa = " + IdEmpresa.ToString();
-            sqlConselho = sqlConselho + " and CodAmostra = " + CodAmostra.ToString();
-            sqlConselho = sqlConselho + " and Ano = " + Ano.ToString();
+            string sql = "update LabAmostra set identif=@identif";
+            sql = sql + " where IdEmpresa = " + IdEmpresa.ToString();
+            sql = sql + " and CodAmostra = " + CodAmostra.ToString();
+            sql = sql + " and Ano = " + Ano.ToString();
 
             if (IdGrupo > 0)
-                sqlConselho = sqlConselho + " and IdGrupo = " + IdGrupo.ToString();
+                sql = sql + " and IdGrupo = " + IdGrupo.ToString();
 
 
             using (SqlConnection sqlConn = new SqlConnection(Conexao.GetStringConexao()))
             {
-                using (SqlCommand Comm = new SqlCommand(sqlConselho, sqlConn))
+                using (SqlCommand Comm = new SqlCommand(sql, sqlConn))
                 {
                     Comm.CommandType = System.Data.CommandType.Text;
                     // The parameter is added as "@Identif" and then read as "@identif"; the lookup
@@ -132,10 +132,10 @@ namespace BusinessLab
         public static void ExcluirRotina(int IdAmostra)
         {
 
-            string sqlConselho = "update LabAmostra set idrotina = null where idamostra = @IdAmostra";
+            string sql = "update LabAmostra set idrotina = null where idamostra = @IdAmostra";
             using (SqlConnection sqlConn = new SqlConnection(Conexao.GetStringConexao()))
             {
-                using (SqlCommand Comm = new SqlCommand(sqlConselho, sqlConn))
+                using (SqlCommand Comm = new SqlCommand(sql, sqlConn))
                 {
                     Comm.CommandType = System.Data.CommandType.Text;
                     Comm.Parameters.Add("@IdAmostra", SqlDbType.Int);

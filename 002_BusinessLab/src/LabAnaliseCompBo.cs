@@ -97,12 +97,12 @@ namespace BusinessLab
         /// Deletes one row at a time through Excluir for every LabANALISECOMP whose IDANALISE
         /// equals the given value. An empty list deletes nothing.
         /// </summary>
-        public static void ExcluirByProduto(int wIDProduto)
+        public static void ExcluirByProduto(int wIDAnalise)
         {
             using (var db = new DAO.WeldaraEntities())
             {
                 // GetAllByAnalise opens and disposes its own context.
-                List<LabANALISECOMP> lst = LabAnaliseCompBo.GetAllByAnalise(wIDProduto);
+                List<LabANALISECOMP> lst = LabAnaliseCompBo.GetAllByAnalise(wIDAnalise);
 
                 foreach (LabANALISECOMP rec in lst)
                 {

@@ -61,12 +61,11 @@ namespace BusinessLab
         }
 
         /// <summary>
-        /// The parameter name notwithstanding, the value is compared with IdAnalisePrincipal,
-        /// removing every member of the main test in one statement through a separate ADO.NET
-        /// connection. This bypasses Entity Framework, so contexts already holding those rows are
-        /// not told.
+        /// The value is compared with IdAnalisePrincipal, removing every member of the main test
+        /// in one statement through a separate ADO.NET connection. This bypasses Entity
+        /// Framework, so contexts already holding those rows are not told.
         /// </summary>
-        public static void ExcluirAllByAnalise(int IdAnaliseGrupo)
+        public static void ExcluirAllByAnalise(int IdAnalise)
         {
             using (System.Data.SqlClient.SqlConnection wCn = new System.Data.SqlClient.SqlConnection(DAO.Conexao.GetStringConexao()))
             {
@@ -77,7 +76,7 @@ namespace BusinessLab
                     // The value is sent as a typed Int parameter rather than concatenated into the
                     // SQL text.
                     wCmd.Parameters.Add("@IdAnalise", System.Data.SqlDbType.Int);
-                    wCmd.Parameters["@IdAnalise"].Value = IdAnaliseGrupo;
+                    wCmd.Parameters["@IdAnalise"].Value = IdAnalise;
 
                     wCn.Open();
                     wCmd.ExecuteNonQuery();

@@ -63,7 +63,7 @@ namespace BusinessLab
             Dao.Excluir(objLabANALISENIVEL, "");
         }
 
-        public static void ExcluirAllByAnalise(int IdAnaliseNivel)
+        public static void ExcluirAllByAnalise(int IdAnalise)
         {
             using (SqlConnection objConn = new SqlConnection(DAO.Conexao.GetStringConexao()))
             {
@@ -73,7 +73,7 @@ namespace BusinessLab
                     // Typed as Int so the value is sent as a parameter, not concatenated into the
                     // SQL text.
                     myCommand.Parameters.Add("@IdAnalise", SqlDbType.Int);
-                    myCommand.Parameters["@IdAnalise"].Value = IdAnaliseNivel;
+                    myCommand.Parameters["@IdAnalise"].Value = IdAnalise;
                     // The connection opens only after the command is fully set up, and both using
                     // blocks close it even if ExecuteNonQuery throws.
                     objConn.Open();

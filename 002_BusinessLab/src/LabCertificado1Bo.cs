@@ -7,7 +7,7 @@ namespace BusinessLab
     public class LabCertificado1Bo
     {
         // Validação
-        public static List<string> Validar(LabCERTIFICADO1 objtecOSitem)
+        public static List<string> Validar(LabCERTIFICADO1 objLabCERTIFICADO1)
         {
             // No checks yet, so this always returns an empty list.
             var erros = new List<string>();
@@ -26,12 +26,12 @@ namespace BusinessLab
         /// Returns only the first certificate line whose IDAMOSTRA1 matches, with no ordering, so
         /// which row comes back is not fixed when several match. Null when none match.
         /// </summary>
-        public static LabCERTIFICADO1 GetByAmostra1(int IdAmostra)
+        public static LabCERTIFICADO1 GetByAmostra1(int IdAmostra1)
         {
             LabCERTIFICADO1 objLabCertificado1;
             using (var db = new WeldaraEntities())
             {
-                objLabCertificado1 = db.LabCERTIFICADO1.Where(e => (e.IDAMOSTRA1 == IdAmostra)).FirstOrDefault();
+                objLabCertificado1 = db.LabCERTIFICADO1.Where(e => (e.IDAMOSTRA1 == IdAmostra1)).FirstOrDefault();
 
                 if (objLabCertificado1 != null)
                 {

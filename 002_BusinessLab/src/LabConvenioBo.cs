@@ -22,15 +22,15 @@ namespace BusinessLab
 
         public static LabCONVENIO getConvenio(int IDCONVENIO)
         {
-            LabCONVENIO objEmpresa;
+            LabCONVENIO objConvenio;
             using (WeldaraEntities db = new WeldaraEntities())
             {
-                objEmpresa = db.LabCONVENIO.Where(e => e.IDCONVENIO == IDCONVENIO).FirstOrDefault();
+                objConvenio = db.LabCONVENIO.Where(e => e.IDCONVENIO == IDCONVENIO).FirstOrDefault();
                 // Returns null when no agreement has this id.
-                if (objEmpresa != null) db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
+                if (objConvenio != null) db.Entry(objConvenio).State = System.Data.Entity.EntityState.Detached;
             }
 
-            return objEmpresa;
+            return objConvenio;
         }
 
         public static void Alterar(LabCONVENIO objLabCONVENIO)

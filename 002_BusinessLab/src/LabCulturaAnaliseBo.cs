@@ -66,7 +66,7 @@ namespace BusinessLab
         /// Deletes every link for one crop in a single statement, keyed on IdCultura, not on the
         /// link's own id. Zero matching rows is not an error.
         /// </summary>
-        public static void ExcluirAllByCultura(int IdCulturaAnalise)
+        public static void ExcluirAllByCultura(int IdCultura)
         {
             using (SqlConnection objConn = new SqlConnection(DAO.Conexao.GetStringConexao()))
             {
@@ -75,7 +75,7 @@ namespace BusinessLab
                     myCommand.CommandType = CommandType.Text;
                     // Bound as Int so the value never becomes part of the SQL text.
                     myCommand.Parameters.Add("@IdCultura", System.Data.SqlDbType.Int);
-                    myCommand.Parameters["@IdCultura"].Value = IdCulturaAnalise;
+                    myCommand.Parameters["@IdCultura"].Value = IdCultura;
                     objConn.Open();
                     myCommand.ExecuteNonQuery();
 

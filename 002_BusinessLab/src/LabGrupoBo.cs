@@ -23,16 +23,16 @@ namespace BusinessLab
 
         public static LabGRUPO getGrupo(int IDGRUPO)
         {
-            LabGRUPO objEmpresa;
+            LabGRUPO objGrupo;
             using (WeldaraEntities db = new WeldaraEntities())
             {
-                objEmpresa = db.LabGRUPO.Where(e => e.IDGRUPO == IDGRUPO).FirstOrDefault();
+                objGrupo = db.LabGRUPO.Where(e => e.IDGRUPO == IDGRUPO).FirstOrDefault();
                 // Detaching lets the entity outlive the disposed context; if no row matches,
                 // FirstOrDefault yields null and that is returned.
-                if (objEmpresa != null) db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
+                if (objGrupo != null) db.Entry(objGrupo).State = System.Data.Entity.EntityState.Detached;
             }
 
-            return objEmpresa;
+            return objGrupo;
         }
 
         public static void Alterar(LabGRUPO objLabGRUPO)

@@ -81,11 +81,11 @@ namespace BusinessLab
         {
             using (WeldaraEntities objDB = new WeldaraEntities())
             {
-                var q6 = (from e in objDB.LabPROTOCOLO
+                var qr = (from e in objDB.LabPROTOCOLO
                           where e.IDEMPRESA == wIdEmpresa
                           orderby e.IDPROTOCOLO
                           select e);
-                return q6.ToList();
+                return qr.ToList();
             }
         }
 
@@ -109,11 +109,11 @@ namespace BusinessLab
         {
             using (WeldaraEntities objDB = new WeldaraEntities())
             {
-                var q6 = (from e in objDB.ViewLabProtocolo
+                var qr = (from e in objDB.ViewLabProtocolo
                           where e.IDEMPRESA == wIdEmpresa
                           orderby e.IDPROTOCOLO
                           select e);
-                return q6.ToList();
+                return qr.ToList();
             }
         }
 
@@ -123,11 +123,11 @@ namespace BusinessLab
             {
                 // The join yields one row per matching sample, so Distinct is needed to return
                 // each protocol only once; the ordering follows it, since Distinct drops it.
-                var q6 = (from e in objDB.ViewLabProtocolo
+                var qr = (from e in objDB.ViewLabProtocolo
                           join l in objDB.LabAMOSTRA on e.IDPROTOCOLO equals l.IDPROTOCOLO
                           where e.IDEMPRESA == wIdEmpresa && l.IDROTINA == wIdRotina
                           select e).Distinct().OrderBy(e => e.IDPROTOCOLO);
-                return q6.ToList();
+                return qr.ToList();
             }
         }
     
@@ -189,11 +189,11 @@ namespace BusinessLab
         {
             using (WeldaraEntities objDB = new WeldaraEntities())
             {
-                var q6 = (from e in objDB.LabPROTOCOLO
+                var qr = (from e in objDB.LabPROTOCOLO
                           where e.IDLOCPERIODO == wIdLocPeriodo
                           orderby e.IDPROTOCOLO
                           select e);
-                return q6.ToList();
+                return qr.ToList();
             }
         }
 
@@ -201,11 +201,11 @@ namespace BusinessLab
         {
             using (WeldaraEntities objDB = new WeldaraEntities())
             {
-                var q6 = (from e in objDB.ViewLabProtocolo
+                var qr = (from e in objDB.ViewLabProtocolo
                           where e.IDLOCPERIODO == wIdLocPeriodo
                           orderby e.IDPROTOCOLO
                           select e);
-                return q6.ToList();
+                return qr.ToList();
             }
         }
 
@@ -220,8 +220,8 @@ namespace BusinessLab
             {
                 // Filtros and Valores must line up by index, as MontaPesquisa builds them. CLIENTE
                 // is included so it can be read after the context is disposed.
-                var q6 = objDB.LabPROTOCOLO.Include("CLIENTE").Where(Filtros, Valores.ToArray()).OrderBy(Ordem);
-                return q6.ToList();
+                var qr = objDB.LabPROTOCOLO.Include("CLIENTE").Where(Filtros, Valores.ToArray()).OrderBy(Ordem);
+                return qr.ToList();
             }
         }
 
@@ -233,10 +233,10 @@ namespace BusinessLab
         {
             using (WeldaraEntities objDB = new WeldaraEntities())
 			{
-				var q6 = (from e in objDB.LabPROTOCOLOITEM
+				var qr = (from e in objDB.LabPROTOCOLOITEM
 						  where e.IDPROTOCOLO == IdProtocolo
 						  select e.QTDAMOSTRA * e.VLRUNIT).Sum();
-				return q6;
+				return qr;
 			}
         }
 
@@ -260,23 +260,23 @@ namespace BusinessLab
         public static void Salvar(LabPROTOCOLO objLabPROTOCOLO, string Ano = "", bool IncrementaPorFilial = false, bool IncrementarPorSetor = false)
         {
             WeldaraEntities objDB;
-            int? IdProtocolo = 0;
+            int? CodProtocolo = 0;
             using (objDB = new WeldaraEntities())
             {
                 if (IncrementarPorSetor)
                 {
-                    IdProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano + "-" + string.Format("{0:D3}", objLabPROTOCOLO.SETOR), 1).Max());
+                    CodProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano + "-" + string.Format("{0:D3}", objLabPROTOCOLO.SETOR), 1).Max());
                 }
                 else if(IncrementaPorFilial)
                 {
-                    IdProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano + "-" + string.Format("{0:D3}", objLabPROTOCOLO.IDFILIAL), 1).Max());
+                    CodProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano + "-" + string.Format("{0:D3}", objLabPROTOCOLO.IDFILIAL), 1).Max());
                 }
                 else
-                    IdProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano, 1).Max());
+                    CodProtocolo = (objDB.GetId(objLabPROTOCOLO.IDEMPRESA, "LabPROTOCOLO" + Ano, 1).Max());
             }
             // CODPROTOCOLO is set before Inserir so the saved record carries the code just drawn.
             // If the counter yields no value, .Value throws and nothing is inserted.
-            objLabPROTOCOLO.CODPROTOCOLO = IdProtocolo.Value;
+            objLabPROTOCOLO.CODPROTOCOLO = CodProtocolo.Value;
             new ClasseBaseDao<LabPROTOCOLO>().Inserir(objLabPROTOCOLO);
         }
 

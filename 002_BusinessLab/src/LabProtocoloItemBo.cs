@@ -16,14 +16,14 @@ namespace BusinessLab
         /// Returns the list of validation messages; an empty list means the item passed. Only a
         /// zero quantity and a zero analysis id are checked.
         /// </summary>
-        public static List<string> Validar(LabPROTOCOLOITEM objtecOSitem)
+        public static List<string> Validar(LabPROTOCOLOITEM objLabPROTOCOLOITEM)
         {
             List<string> _valida = new List<string>();
-            if (objtecOSitem.QTDAMOSTRA == 0)
+            if (objLabPROTOCOLOITEM.QTDAMOSTRA == 0)
             {
                 _valida.Add("Informe a quantidade");
             }
-            if (objtecOSitem.IDANALISE == 0)
+            if (objLabPROTOCOLOITEM.IDANALISE == 0)
             {
                 _valida.Add("Informe Análise");
             }

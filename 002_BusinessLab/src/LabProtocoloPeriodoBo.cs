@@ -16,16 +16,16 @@ namespace BusinessLab
         /// <summary>
         /// No rules are checked, so this always returns an empty list.
         /// </summary>
-        public static List<string> Validar(FrtLocPeriodo objtecLocTaxa)
+        public static List<string> Validar(FrtLocPeriodo objFrtLocPeriodo)
         {
             List<string> _valida = new List<string>();
 
             return _valida;
         }
 
-        public static FrtLocPeriodo GetByID(int IDLocTaxa)
+        public static FrtLocPeriodo GetByID(int IdLocPeriodo)
         {
-            return new ClasseBaseDao<FrtLocPeriodo>().GetByID("IDLOCPERIODO", IDLocTaxa);
+            return new ClasseBaseDao<FrtLocPeriodo>().GetByID("IDLOCPERIODO", IdLocPeriodo);
         }
 
         public static List<FrtLocPeriodo> GetAllByCliente(int wIDCLIENTE)

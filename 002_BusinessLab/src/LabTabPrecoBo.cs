@@ -45,12 +45,12 @@ namespace BusinessLab
         /// <summary>
         /// The prices of one price table (IDTABELA), in IDTABPRECO order.
         /// </summary>
-        public static List<ViewLabTabPreco> GetAllViewByTabela(int IdTabPreco)
+        public static List<ViewLabTabPreco> GetAllViewByTabela(int IdTabela)
         {
             using (WeldaraEntities db = new WeldaraEntities())
             {
                 var wQuery = db.ViewLabTabPreco
-                .Where(e => e.IDTABELA == IdTabPreco)
+                .Where(e => e.IDTABELA == IdTabela)
                 .OrderBy(e => e.IDTABPRECO);
 
                 return wQuery.ToList();

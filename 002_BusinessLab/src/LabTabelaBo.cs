@@ -21,15 +21,15 @@ namespace BusinessLab
 
         public static LabTABELA getTabela(int IDTABELA)
         {
-            LabTABELA objEmpresa;
+            LabTABELA objTabela;
             using (WeldaraEntities db = new WeldaraEntities())
             {
-                objEmpresa = db.LabTABELA.Where(e => e.IDTABELA == IDTABELA).FirstOrDefault();
-                // A missing id leaves objEmpresa null, which is returned.
-                if (objEmpresa != null) db.Entry(objEmpresa).State = System.Data.Entity.EntityState.Detached;
+                objTabela = db.LabTABELA.Where(e => e.IDTABELA == IDTABELA).FirstOrDefault();
+                // A missing id leaves objTabela null, which is returned.
+                if (objTabela != null) db.Entry(objTabela).State = System.Data.Entity.EntityState.Detached;
             }
 
-            return objEmpresa;
+            return objTabela;
         }
 
         public static void Alterar(LabTABELA objLabTABELA)
